@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Menu_Sns : BRMenu
+{
+    const string POST_MESSEGE_MAIN = "Escape Game";
+
+    private SoundManager mSoundManager;
+
+    //----------------------------------------------------------------
+    // public method's
+
+    void Awake()
+    {
+        mSoundManager = SingletonMonoBehaviour<SoundManager>.GetInstance();
+    }
+    //---------------------------------------------------------------------------------
+    // button event
+    //---------------------------------------------------------------------------------
+    public override void OnButtonActionHandler( BRMenuButton iButton )
+    {
+        if (iButton.name == "FaceBook")
+        {
+            mSoundManager.PlaySE(SEList.BUTTON_SELECT);
+
+            AnalyticsWrapper.analyticsTrackEvent(
+                    "BTN FaceBook",
+                    "SNS MENU",
+                    string.Empty,
+                    0
+                    );
+            contributeFacebook();
+        }
+        else if (iButton.name == "Twitter")
+        {
+            mSoundManager.PlaySE(SEList.BUTTON_SELECT);
+
+            AnalyticsWrapper.analyticsTrackEvent(
+                    "BTN Twitter",
+                    "SNS MENU",
+                    string.Empty,
+                    0
+                    );
+            contributeTwitter();
+        }
+    }
+
+    //---------------------------------------------------------------------------------
+    // SNS event
+    //---------------------------------------------------------------------------------
+    public void contributeTwitter()
+    {
+        // The messages are built but never passed on, so neither method posts anything.
+        string time  = System.DateTime.Now.ToString("HH:mm");
+        string tipsMessage = "Escape Game - Guest Room\n#guest_room";
+        
+        string twitterMessage = tipsMessage + "\n" + time;
+    }
+
+    public void contributeFacebook()
+    {
+        string tipsMessage = "Escape Game - Guest Room\n#guest_room";
+
+        string fbMessage = tipsMessage;
+    }
+
+    /// <summary>
+    /// Result callback for a Facebook post. Nothing in this class calls it.
+    /// </summary>
+    private void BR_FBResult(bool iFlg)
+    {
+        if (iFlg)
+        {
+            Debug.Log("SUCESSEDE");
+        }
+        else
+        {
+            Debug.Log("FAILDE");
+        }
+    }
+}

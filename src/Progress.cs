@@ -1,0 +1,100 @@
+using UnityEngine;
+
+/// <summary>
+/// Grows the child bar's x scale from 0 towards 1, where 1 means a full bar.
+/// </summary>
+public class Progress : MonoBehaviour
+{
+	public GameObject bar;
+
+	private Transform t;
+	private float gaugeMax = 1f;
+	private float gaugeNow;
+	private float leftTime;
+	private bool flg;
+	private float percentage;
+
+	/// <summary>
+	/// 初期状態のセット
+	/// </summary>
+	private void Start()
+	{
+		t = bar.transform.FindChild ("barContent");
+
+		t.localScale = new Vector3 (0f,t.localScale.y,t.localScale.z);
+	}
+
+	private void Update()
+	{
+		// Each frame re-targets the tween, so a new leftTime from SetTime takes effect.
+		if (flg) {
+			StartProgress ();
+		}
+
+		GetPercentage ();
+	}
+
+	/// <summary>
+	/// 進捗率を返す
+	/// </summary>
+	private void GetPercentage()
+	{
+		// A scale of 0.45 gives 45 percent.
+		percentage = (t.localScale.x) * 100f;
+	}
+
+	/// <summary>
+	/// プログレス開始処理
+	/// </summary>
+	private void StartProgress()
+	{
+		float delay = 0.05f;
+		// Stops at 0.99 so the bar only reaches full from FinishDownloading.
+		float gaugeMaxRevision = 0.99f;
+		float time = 2f;
+
+		if (t.localScale.x >= gaugeMaxRevision) {
+			return;
+		}
+
+		//つかみ処理
+		if (t.localScale.x < delay) { 
+			iTween.ScaleUpdate(t.gameObject ,iTween.Hash("x",delay+0.01f,"time",time,"easetype",iTween.EaseType.linear));
+		} 
+		else {
+			iTween.ScaleUpdate(t.gameObject ,iTween.Hash("x",gaugeMaxRevision,"time",leftTime,"easetype",iTween.EaseType.linear));
+		}
+	}
+
+	/// <summary>
+	/// プログレス終了処理
+	/// </summary>
+	private void FinishDownloading()
+	{
+		iTween.ScaleTo(t.gameObject ,iTween.Hash("x", gaugeMax ,"time",leftTime,"easetype",iTween.EaseType.linear));
+	}
+
+	/// <summary>
+	/// プログレス開始処理
+	/// </summary>
+	private void StartDownloading()
+	{
+		// Resets the bar to empty, so a restarted download begins from zero.
+		flg = true;
+		t.localScale = new Vector3 (0f,t.localScale.y,t.localScale.z);
+	}
+
+	/// <summary>
+	/// プログレスが完了するまでの時間をセットする
+	/// </summary>
+	/// <param name="value">Value.</param>
+	private void SetTime(float value)
+	{
+		leftTime = value;
+	}
+
+	private void OnGUI()
+	{
+	}
+
+}/* end Progress */

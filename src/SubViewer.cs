@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class SubViewer : Viewer {
+
+	public GameObject blind;
+
+	/// <summary>
+	/// A downward flick closes the sub view.
+	/// </summary>
+	public override void flick_down()
+	{
+		close();
+	}
+
+	public override void changeView(int iViewID,TransitionType iTransitionType)
+	{
+		changeView(mViews.GetView(iViewID),iTransitionType);
+	}
+	public override void changeView(string iStringID,TransitionType iTransitionType)
+	{
+		changeView(mViews.GetView(iStringID),iTransitionType);
+	}
+	/// <summary>
+	/// The blind is shown with any view change and hidden by close.
+	/// </summary>
+	public override void changeView(View iChangeView,TransitionType iTransitionType)
+	{
+		base.changeView(iChangeView,iTransitionType);
+		blind.SetActive(true);
+	}
+	public override void close()
+	{
+		base.close();
+		blind.SetActive(false);
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+	}
+	private void onTappedHandler(BR_Button iButton)
+	{
+		if(iButton.name == "close"){
+			close();
+		}
+	}
+}
