@@ -29,7 +29,7 @@ public class DownloadView : MonoBehaviour
 
 		downloadCount =  0;
 		//ダウンロード処理へ
-		mDLManager = Singleton<DLManager> .GetInstance();
+		mDLManager = DLManager.GetInstance();
 		mDLManager.setCallback (this.gameObject, "callbackDownLoad");
 		this.StartCoroutine (downloadResouces ());
 	}

@@ -36,6 +36,18 @@ public class Items : XMLSingleton<Items>, ISaveLoad {
 		}
 	}
 	
+	public static T_TYPE GetResource<T_TYPE>(string iStringID) where T_TYPE : Object {
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT + iStringID);
+	}
+
+	public static T_TYPE GetIconResource<T_TYPE>(string iStringID) where T_TYPE : Object {
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT_ICON + iStringID);
+	}
+
+	public static T_TYPE GetWindowUIResource<T_TYPE>(string iStringID) where T_TYPE : Object {
+		return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT_WINDOW_UI + iStringID);
+	}
+
 	public Item[] GetItems() {
 		return List;
 	}

@@ -38,6 +38,7 @@ public class Menu_SystemButton : BRMenu
             {
                 open();
             }
+            mIsOpen = !mIsOpen;
         }
     }
 
@@ -88,9 +89,6 @@ public class Menu_SystemButton : BRMenu
     void onFinishOpenCloseAnimation()
     {
         mAnimationing = false;
-        // mIsOpen flips once per completed tween, so it ends where it started for an even number
-        // of buttons. A count other than one needs care here.
-        mIsOpen = !mIsOpen;
     }
 
     //------------------------------------------------------------------------

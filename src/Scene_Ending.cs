@@ -1,5 +1,4 @@
 using UnityEngine;
-public enum EndingState {BEGAN,WHITE_FADE_OUT,DOOR_OPEN,MAIN };
 
 /// <summary>
 /// Singleton scene driver for the ending: BEGAN, then WHITE_FADE_OUT, then DOOR_OPEN, then MAIN,

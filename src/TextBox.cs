@@ -19,11 +19,11 @@ public class TextBox : BR_RectArea {
 	}
 	
 	/// <summary>
-	/// OFF writes the text unchanged and skips measuring.
+	/// NONE writes the text unchanged and skips measuring.
 	/// </summary>
 	public void draw( string iText , LINE_CHANGE_TYPE iType , bool iIsResetSpaceSize )  {
 		
-		if( iType == LINE_CHANGE_TYPE.OFF ) {
+		if( iType == LINE_CHANGE_TYPE.NONE ) {
 			mTextMesh.text = iText;
 			return;
 		}
@@ -47,7 +47,7 @@ public class TextBox : BR_RectArea {
 		}
 		
 		// 改行を調整しない
-		if( iType == LINE_CHANGE_TYPE.OFF ) {
+		if( iType == LINE_CHANGE_TYPE.NONE ) {
 			mTextMesh.text = iText;
 			return;
 		}

@@ -1,6 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+public enum ViewerManagerState
+{
+	STOP,
+	INPUT,
+	TRANSITION
+}
+
 public class ViewerManager : SingletonMonoBehaviour<ViewerManager>
 {
     /// <summary>

@@ -20,6 +20,11 @@ public class Views : XMLSingleton<Views>, ISaveLoad
     ////////////////////
     private ViewDictionary mViewDictionary;
 
+    public static T_TYPE GetResource<T_TYPE>(string iStringID) where T_TYPE : Object
+    {
+        return Resources.Load<T_TYPE>(RESOURCE_PATH_FORMAT + iStringID);
+    }
+
     /// <summary>
     /// Viewの一覧を取得する。
     /// </summary>
