@@ -27,6 +27,9 @@ namespace Tests
         /// <summary>What the run printed so far.</summary>
         public string Output { get { return mOutput.ToString(); } }
 
+        /// <summary>What the run printed after the given length of Output.</summary>
+        public string Since(int iMark) { return Output.Substring(iMark); }
+
         /// <summary>Runs commands, one a line, as typed at the start.</summary>
         public Play Do(params string[] iCommands)
         {
