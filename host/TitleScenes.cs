@@ -74,7 +74,7 @@ namespace Host
         {
             Camera();
             Build.Obj<UI_Manager>("UI_Manager");
-            Build.Obj<Scene_Ending>("Scene_Ending");
+            Build.Obj<Scene_Ending>("Scene_Ending")._ClearTime = Build.Text("ClearTime", null, -200, 300);
         }
     }
 

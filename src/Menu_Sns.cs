@@ -49,11 +49,11 @@ public class Menu_Sns : BRMenu
     //---------------------------------------------------------------------------------
     public void contributeTwitter()
     {
-        // The messages are built but never passed on, so neither method posts anything.
         string time  = System.DateTime.Now.ToString("HH:mm");
         string tipsMessage = "Escape Game - Guest Room\n#guest_room";
         
         string twitterMessage = tipsMessage + "\n" + time;
+        SocialPost_Binding.SocialPost(SocialPost_Binding.ServiceType.TWITTER, twitterMessage, AppConst.STORE_URL);
     }
 
     public void contributeFacebook()
@@ -61,6 +61,7 @@ public class Menu_Sns : BRMenu
         string tipsMessage = "Escape Game - Guest Room\n#guest_room";
 
         string fbMessage = tipsMessage;
+        SocialPost_Binding.SocialPost(SocialPost_Binding.ServiceType.FACEBOOK, fbMessage, AppConst.STORE_URL);
     }
 
     /// <summary>

@@ -5,6 +5,9 @@ using UnityEngine;
 /// stepped each frame by Update.
 /// </summary>
 public class Scene_Ending : SingletonMonoBehaviour<Scene_Ending> {
+	const float CLEAR_TIME_FADE_TIME = 1.0f;
+
+	public TextMesh _ClearTime;
 	private EndingState mState;
 	private Scene_EndingFSM mFSM;
 	private Animation mOpenDoor;
@@ -26,7 +29,19 @@ public class Scene_Ending : SingletonMonoBehaviour<Scene_Ending> {
 		loadAnimeResources = null;
 		Resources.UnloadAsset(loadAnimeResources);
 	}
+	/// <summary>
+	/// Shows the play time TimerManager counted as hours:minutes:seconds, fading in from transparent.
+	/// </summary>
 	public void fadeInClearTime(){
+		int aSeconds = (int)TimerManager.GetInstance().getTimer();
+		_ClearTime.text = string.Format("CLEAR TIME {0:00}:{1:00}:{2:00}", aSeconds / 3600, aSeconds / 60 % 60, aSeconds % 60);
+		setClearTimeAlpha(0f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", 1f, "time", CLEAR_TIME_FADE_TIME, "onupdate", "setClearTimeAlpha"));
+	}
+	private void setClearTimeAlpha(float iAlpha){
+		Color aColor = _ClearTime.color;
+		aColor.a = iAlpha;
+		_ClearTime.color = aColor;
 	}
 
 	/// <summary>

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Room
+    {
+        static void Password(ViewController iView)
+        {
+        }
+    }
+}
