@@ -9,25 +9,22 @@ public class AdfurikunUtility : MonoBehaviour
 	private static AdfurikunUtility sInstance;
 	private int mIntersRequests;
 
-	/// <summary>The live component; found, or created under the name callers look up, if asked before any awoke.</summary>
+	/// <summary>The live component, found in the scene if asked before it awoke.</summary>
 	public static AdfurikunUtility instance
 	{
 		get {
 			if (sInstance == null) {
 				sInstance = (AdfurikunUtility)FindObjectOfType(typeof(AdfurikunUtility));
 			}
-			if (sInstance == null) {
-				GameObject go = new GameObject("AdfurikunUtility");
-				DontDestroyOnLoad(go);
-				sInstance = go.AddComponent<AdfurikunUtility>();
-			}
 			return sInstance;
 		}
 	}
 
+	/// <summary>The ad object lives for the whole run, with what shares it; a later copy removes itself.</summary>
 	private void Awake()
 	{
-		if (sInstance == null) { sInstance = this; }
+		if (instance != this) { Destroy(gameObject); return; }
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public void showBannerAd(BannerPosition iPosition)
