@@ -76,9 +76,14 @@ public class BrightnessManager : SingletonMonoBehaviour<BrightnessManager>, ISav
         mBrightnessList.Remove(iViewBrightness);
     }
 
+    /// <summary>
+    /// Sets the state from the light and curtain flags and has every registered view show it.
+    /// </summary>
     public void updateState()
     {
-
+        mState = mIsLight ? (mIsCurtain ? BrightnessState.LIGHT_ON_CURTAIN_ON : BrightnessState.LIGHT_ON_CURTAIN_OFF)
+                          : (mIsCurtain ? BrightnessState.LIGHT_OFF_CURTAIN_ON : BrightnessState.LIGHT_OFF_CURTAIN_OFF);
+        updateLists();
     }
 
     private void updateLists()

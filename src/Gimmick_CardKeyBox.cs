@@ -52,6 +52,7 @@ public class Gimmick_CardKeyBox : Gimmick_TappedOpenClose_CheckGimmick
     /// </summary>
     protected override void Awake()
     {
+        base.Awake();
         if (isFinish())
         {
             this.open();

@@ -362,5 +362,7 @@ public class Gimmick_CrossminusBox : Gimmick_OpenClose ,ISaveLoad
 		// Registers before loading so load calls back into this object.
 		SingletonMonoBehaviour<SaveData>.GetInstance().addRegister(SAVE_KEY, this);
 		SingletonMonoBehaviour<SaveData>.GetInstance().load(SAVE_KEY);
+		// A box solved in an earlier run shows open again.
+		if (isFinish()) open();
     }
 }

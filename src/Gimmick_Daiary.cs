@@ -12,7 +12,7 @@ public class Gimmick_Daiary : Gimmick_OpenClose
     public override void Tapped(TapBehaviour iTapBehaviour)
     {
         // Each tap on a PanelObject plays a sound and advances its index; the gimmick finishes
-        // once every index matches correct.
+        // and opens once every index matches correct.
         base.Tapped(iTapBehaviour);
 
         //button push
@@ -30,6 +30,7 @@ public class Gimmick_Daiary : Gimmick_OpenClose
         {
             //ギミック終了
             setFinish(true);
+            open(true);
         }
     }
 
@@ -56,6 +57,7 @@ public class Gimmick_Daiary : Gimmick_OpenClose
     /// </summary>
     protected override void Awake()
     {
+        base.Awake();
         if (isFinish())
         {
             this.open();

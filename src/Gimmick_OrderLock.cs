@@ -82,6 +82,8 @@ public class Gimmick_OrderLock : Gimmick_OpenClose
 		}
 
 		mInputHistory.Clear();
+		// A lock solved in an earlier run shows open again.
+		if (isFinish()) open();
 	}
 
 

@@ -87,13 +87,13 @@ public class Gimmick_TapFinish : GimmickController
 		// 未終了
 		if(unFinishObject)
 		{
-			unFinishObject.SetActive(mIsFinish);
+			unFinishObject.SetActive(!mIsFinish);
 		}
 
 		// 終了
 		if(finishObject)
 		{
-			finishObject.SetActive(!mIsFinish);
+			finishObject.SetActive(mIsFinish);
 		}
 	}
 
@@ -110,13 +110,13 @@ public class Gimmick_TapFinish : GimmickController
 		// 未終了
 		if(unFinishObject)
 		{
-			unFinishObject.SetActive(mIsFinish);
+			unFinishObject.SetActive(!mIsFinish);
 		}
 
 		// 終了
 		if(finishObject)
 		{
-			finishObject.SetActive(!mIsFinish);
+			finishObject.SetActive(mIsFinish);
 		}
 	}
 

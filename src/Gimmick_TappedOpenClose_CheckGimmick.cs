@@ -52,11 +52,14 @@ public class Gimmick_TappedOpenClose_CheckGimmick : Gimmick_TappedOpenClose
 		// もし開く条件が満たされたら
 		if(isCheckCondition())
 		{
-			// Finish is stored before opening. If a listed gimmick is no longer finished, the
-			// object closes again.
-			setFinish(true);	
-			// 開ける
-			open();
+			// Finishes and opens once only: storing the finish tells every gimmick again. If a
+			// listed gimmick is no longer finished, the object closes again.
+			if(!isFinish())
+			{
+				setFinish(true);
+				// 開ける
+				open();
+			}
 		}else{
 			close();
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Singleton handler for taps inside item detail windows; card keys flip between a front item and a
-/// "_Reverse" item.
+/// "_Reverse" item, and the photo frame takes the selected photo piece.
 /// </summary>
 public class Menu_ItemWindow : BRMenu {
 
@@ -57,7 +57,21 @@ public class Menu_ItemWindow : BRMenu {
 			case "CardKey03_Reverse":
 				tapped_CardKey_Reverse(lItem_);
 				break;
+			case "PhotoFrame":
+				tapped_PhotoFrame(iButtonGroup as DialogUI_PhotoFrame);
+				break;
 		}
+	}
+
+	// The selected photo piece is used on the frame, which then shows it.
+	private void tapped_PhotoFrame(DialogUI_PhotoFrame iPhotoFrame) {
+		Item lPart_ = mMenu_ItemSlot.getSelectedItem();
+		if(lPart_ == null || (lPart_.getStringID() != "PhotoParts_Left" && lPart_.getStringID() != "PhotoParts_Right")) {
+			return;
+		}
+		mMenu_ItemSlot.useSelectItem();
+		SoundManager.GetInstance().PlaySE(SEList.ADD_PHOTO_PARTS);
+		iPhotoFrame.updateStatus();
 	}
 
     private void tapped_CardKey(Item iWindowItem) {

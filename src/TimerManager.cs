@@ -27,6 +27,8 @@ public class TimerManager : SingletonMonoBehaviour<TimerManager>,ISaveLoad
 	public void start()
 	{
 		mIsCounting = true;
+		// New game's SaveData.reset drops every registration; register again (a repeat is ignored).
+		mSaveData.addRegister(SAVE_KEY,this);
 	}
 	public void reset()
 	{

@@ -358,7 +358,8 @@ public class Viewer : MonoBehaviour
             // onOpenEnd.
             this.mFSM.ChangeState(ViewerState.OPEN);
 
-            if (this.mCurrentView)
+            // A change to the view already shown leaves it shown.
+            if (this.mCurrentView && this.mCurrentView != this.mChangeViewController)
             {
                 // The view being left is recorded as the new view's previous one, but only if that
                 // slot is still empty.

@@ -4,8 +4,17 @@ namespace Host
 {
     public static partial class Room
     {
+        /// <summary>Inside the vent: the screws that came out, the small key and a shape clue; no view hints (progress hints).</summary>
         static void Vent(ViewController iView)
         {
+            Transform view = iView.transform;
+            Gimmick_OpenClose_CheckItem screws = Build.Obj<Gimmick_OpenClose_CheckItem>("VentScrews", view, 0, 300);
+            screws.id = 48;
+            Sides(screws);
+            screws.checkItemIDs = new[] { 1 };
+            screws.And_Calculate = false;
+            Placed<Gimmick_GetItem>(49, "Item_SmallKey", view, 0, 0, 80, 80).getItemID = 2;
+            Build.Text("ShapeClue", view, -60, -200, "● ▲ ■");
         }
     }
 }
