@@ -9,8 +9,8 @@ namespace Host
         {
             Transform view = iView.transform;
 
-            Gimmick_OpenClose_UseItem clock = Placed<Gimmick_OpenClose_UseItem>(16, "Clock", view, 120, 280, 120, 120);
-            Sides(clock);
+            Gimmick_OpenClose_UseItem clock = Puzzle.Tappable<Gimmick_OpenClose_UseItem>("Clock", view, 120, 280, 16, 120, 120);
+            Puzzle.OpenClose(clock, SEList.NONE, SEList.NONE);
             Build.Text("Time", clock.openObject.transform, -40, 0, "2:05");
             clock.checkItemIDs = new[] { 6 };
             clock.And_Calculate = false;
@@ -20,18 +20,18 @@ namespace Host
             battery.id = 19;
             battery.keyItemID = 6;
 
-            Placed<Gimmick_WoodedBox>(17, "WoodBox", view, -140, 150, 160, 120);
+            Puzzle.Tappable<Gimmick_WoodedBox>("WoodBox", view, -140, 150, 17, 160, 120);
 
-            Gimmick_ChangeView desk = Placed<Gimmick_ChangeView>(11, "ToDesk", view, -120, -180, 200, 160);
+            Gimmick_ChangeView desk = Puzzle.Tappable<Gimmick_ChangeView>("ToDesk", view, -120, -180, 11, 200, 160);
             desk.changeViewName = "Desk";
             desk.subView = false;
 
-            Gimmick_OpenClose_CheckGimmick safe = Placed<Gimmick_OpenClose_CheckGimmick>(13, "SafeDoor", view, 130, -200, 160, 160);
-            Sides(safe, SEList.OPEN_DOOR);
+            Gimmick_OpenClose_CheckGimmick safe = Puzzle.Tappable<Gimmick_OpenClose_CheckGimmick>("SafeDoor", view, 130, -200, 13, 160, 160);
+            Puzzle.OpenClose(safe, SEList.OPEN_DOOR, SEList.OPEN_DOOR);
             safe.checkGimmickID = 56;
             safe.lockSE = SEList.LOCKED_DOOR;
-            Placed<Gimmick_GetItem>(14, "Item_PhotoParts_Left", safe.openObject.transform, -30, -20, 60, 60, -1).getItemID = 11;
-            Placed<Gimmick_OpenSubView>(12, "SafeFront", view, 180, -100, 50, 50, -1).addViewStringID = "Safe";
+            Puzzle.Tappable<Gimmick_GetItem>("Item_PhotoParts_Left", safe.openObject.transform, -30, -20, 14, 60, 60, -1).getItemID = 11;
+            Puzzle.Tappable<Gimmick_OpenSubView>("SafeFront", view, 180, -100, 12, 50, 50, -1).addViewStringID = "Safe";
             Gimmick_Destroy_CheckGimmick model = Build.Obj<SpriteRenderer>("SafeLockModel", view, 180, -100, -0.5f).gameObject.AddComponent<Gimmick_Destroy_CheckGimmick>();
             model.id = 15;
             model.checkGimmickID = 56;

@@ -10,10 +10,10 @@ namespace Host
             Transform view = iView.transform;
             Gimmick_OpenClose_CheckItem screws = Build.Obj<Gimmick_OpenClose_CheckItem>("VentScrews", view, 0, 300);
             screws.id = 48;
-            Sides(screws);
+            Puzzle.OpenClose(screws, SEList.NONE, SEList.NONE);
             screws.checkItemIDs = new[] { 1 };
             screws.And_Calculate = false;
-            Placed<Gimmick_GetItem>(49, "Item_SmallKey", view, 0, 0, 80, 80).getItemID = 2;
+            Puzzle.Tappable<Gimmick_GetItem>("Item_SmallKey", view, 0, 0, 49, 80, 80).getItemID = 2;
             Build.Text("ShapeClue", view, -60, -200, "● ▲ ■");
         }
     }

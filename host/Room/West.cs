@@ -11,25 +11,25 @@ namespace Host
             ViewBrightness brightness = Brightness(view);
             Build.Text("GlowCode", brightness.lightOFF_CurtainOFF.transform, -60, 380, "4271");
 
-            Gimmick_TappedOpenClose_CheckGimmick cupboard = Placed<Gimmick_TappedOpenClose_CheckGimmick>(33, "Cupboard", view, -130, 250, 180, 140);
-            Sides(cupboard, SEList.CLOSET);
+            Gimmick_TappedOpenClose_CheckGimmick cupboard = Puzzle.Tappable<Gimmick_TappedOpenClose_CheckGimmick>("Cupboard", view, -130, 250, 33, 180, 140);
+            Puzzle.OpenClose(cupboard, SEList.CLOSET, SEList.CLOSET);
             cupboard.checkGimmickIDs = new[] { 21 };
             cupboard.lockSE = SEList.LOCKED_DOOR;
-            Placed<Gimmick_GetItem>(34, "Item_PhotoFrame", cupboard.openObject.transform, 0, 0, 80, 60, -1).getItemID = 10;
+            Puzzle.Tappable<Gimmick_GetItem>("Item_PhotoFrame", cupboard.openObject.transform, 0, 0, 34, 80, 60, -1).getItemID = 10;
 
-            Gimmick_OpenClose_CheckGimmick cabinet = Placed<Gimmick_OpenClose_CheckGimmick>(30, "Cabinet", view, -130, -180, 200, 180);
-            Sides(cabinet, SEList.OPEN_DRAWER);
+            Gimmick_OpenClose_CheckGimmick cabinet = Puzzle.Tappable<Gimmick_OpenClose_CheckGimmick>("Cabinet", view, -130, -180, 30, 200, 180);
+            Puzzle.OpenClose(cabinet, SEList.OPEN_DRAWER, SEList.OPEN_DRAWER);
             cabinet.checkGimmickID = 29;
             cabinet.lockSE = SEList.LOCKED_DOOR;
-            Placed<Gimmick_GetItem>(31, "Item_DrawerKey", cabinet.openObject.transform, 0, -40, 60, 60, -1).getItemID = 3;
-            Gimmick_UseItem padlock = Placed<Gimmick_UseItem>(29, "Padlock", view, -130, -110, 60, 60, -1);
+            Puzzle.Tappable<Gimmick_GetItem>("Item_DrawerKey", cabinet.openObject.transform, 0, -40, 31, 60, 60, -1).getItemID = 3;
+            Gimmick_UseItem padlock = Puzzle.Tappable<Gimmick_UseItem>("Padlock", view, -130, -110, 29, 60, 60, -1);
             padlock.useItemID = 2;
             padlock.tappedComment = "A small padlock.";
             padlock.itemUseComment = "";
             padlock.usedItemSE = SEList.OPEN_BOLT;
             padlock.unUsedItemSE = SEList.LOCKED_DOOR;
 
-            Gimmick_ChangeView_CheckItem closet = Placed<Gimmick_ChangeView_CheckItem>(32, "ClosetDoor", view, 130, 0, 180, 360);
+            Gimmick_ChangeView_CheckItem closet = Puzzle.Tappable<Gimmick_ChangeView_CheckItem>("ClosetDoor", view, 130, 0, 32, 180, 360);
             closet.keyItemID = 5;
             closet.tappedComment = "The closet is locked.";
             closet.itemUseComment = "";
