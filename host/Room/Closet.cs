@@ -48,8 +48,6 @@ namespace Host
             cross.itemLocator_BottomLeft = Build.Button<BR_Button>("BottomLeft", cross.transform, -60, -60, 100, 100).transform;
             cross.itemLocator_BottomRight = Build.Button<BR_Button>("BottomRight", cross.transform, 60, -60, 100, 100).transform;
             Puzzle.GetItem("Item_ExitKey", crossOpen, 0, -190, 55, 20);
-
-            Puzzle.Defaults(iView);
         }
     }
 }

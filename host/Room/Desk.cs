@@ -35,7 +35,6 @@ namespace Host
             cushion.getItemID = 5;
             cushion.keyItemID = "Scissors";
             cushion.deleteKeyItem = true;
-            cushion.dontGetMessege = "";
             Puzzle.AddText(cushion.gameObject, "cushion");
 
             // 41 Diary: keys "0".."9" fill the four digits; 4 2 7 1 opens it; 42 the TV remote inside.
@@ -85,7 +84,6 @@ namespace Host
                 new[] { "Something is sewn into the cushion.", "Turn off the light, look at the west wall.", "Flip the card key.", "The clock shows a time." },
                 new[] { "Use the scissors on the cushion.", "Enter 4271 in the diary.", "The back says 312.", "Set the diary lock to 2 0 5." },
                 40, 41, 46, 43);
-            Puzzle.Defaults(iView);
         }
     }
 }

@@ -36,7 +36,6 @@ namespace Host
             entrance.panelSwitchs = new[] { green };
 
             Hints(iView, new[] { "Blue and yellow make…" }, new[] { "Place blue, then yellow on it, then press the button." }, 58);
-            Puzzle.Defaults(iView);
         }
     }
 }

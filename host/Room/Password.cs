@@ -26,7 +26,6 @@ namespace Host
             }
 
             Hints(iView, new[] { "Complete the photo." }, new[] { "Switch on 2, 5 and 8." }, 57);
-            Puzzle.Defaults(iView);
         }
     }
 }

@@ -28,7 +28,6 @@ namespace Host
             }
 
             Hints(iView, new[] { "The TV's channels." }, new[] { "1, 6, 7." }, 56);
-            Puzzle.Defaults(iView);
         }
     }
 }

@@ -76,20 +76,13 @@ namespace Host
                 new[] { "What does the wall button do?", "Remember the colours you saw.", "The photo holds the numbers." },
                 new[] { "Press the wall button and watch.", "Tap Red, Yellow, Blue.", "Switch on 2, 5 and 8." },
                 21, 26, 57);
-            Puzzle.Defaults(iView);
         }
 
         /// <summary>A scene of the wall button's animation: a faded picture with its text.</summary>
         static ViewController AnimationScene(string iName, Transform iParent, string iText)
         {
             GameObject scene = Puzzle.Picture(iName, iText, null, iParent);
-            ViewController view = scene.AddComponent<ViewController>();
-            view._hints = new string[0];
-            view._hintsEasy = new string[0];
-            view._hintGimicks = new GimmickController[0];
-            view._hintGimickIds = new int[0];
-            view.childGimmics = new GimmickController[0];
-            return view;
+            return scene.AddComponent<ViewController>();
         }
     }
 }

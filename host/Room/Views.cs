@@ -13,17 +13,14 @@ namespace Host
             ["Vent"] = Vent, ["Closet"] = Closet, ["Safe"] = Safe, ["Password"] = Password, ["Entrance"] = Entrance,
         };
 
-        /// <summary>A view's prefab: a ViewController root named View_&lt;StringID&gt;, its objects, and every gimmick under it in childGimmics.</summary>
+        /// <summary>A view's prefab: a ViewController root named View_&lt;StringID&gt;, its objects, with Unity's data defaults, and every gimmick under it in childGimmics.</summary>
         public static UnityEngine.Object View(string iStringID)
         {
             if (!sViews.TryGetValue(iStringID, out Action<ViewController> build)) return null;
             ViewController view = Build.Obj<ViewController>("View_" + iStringID);
-            view._hints = new string[0];
-            view._hintsEasy = new string[0];
-            view._hintGimicks = new GimmickController[0];
-            view._hintGimickIds = new int[0];
             Build.Obj<SpriteRenderer>("Background", view.transform, 0, 0, 10);
             build(view);
+            Puzzle.Defaults(view);
             view.childGimmics = view.GetComponentsInChildren<GimmickController>(true);
             return view.gameObject;
         }

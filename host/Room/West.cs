@@ -25,14 +25,12 @@ namespace Host
             Gimmick_UseItem padlock = Puzzle.Tappable<Gimmick_UseItem>("Padlock", view, -130, -110, 29, 60, 60, -1);
             padlock.useItemID = 2;
             padlock.tappedComment = "A small padlock.";
-            padlock.itemUseComment = "";
             padlock.usedItemSE = SEList.OPEN_BOLT;
             padlock.unUsedItemSE = SEList.LOCKED_DOOR;
 
             Gimmick_ChangeView_CheckItem closet = Puzzle.Tappable<Gimmick_ChangeView_CheckItem>("ClosetDoor", view, 130, 0, 32, 180, 360);
             closet.keyItemID = 5;
             closet.tappedComment = "The closet is locked.";
-            closet.itemUseComment = "";
             closet.changeViewName = "Closet";
             closet.subView = true;
             closet.changeViewSE = SEList.OPEN_DOOR;
