@@ -5,97 +5,6 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>
-    /// A new game in the room, with the game's own debug menu to move to a view by number and to get items by number
-    /// (Items.xml: 1 Driver, 2 SmallKey, 3 DrawerKey, 4 Scissors, 5 ClosetKey, 6 Battery, 7 TVController,
-    /// 8 CardKey01, 9 CardKey01_Reverse, 10 PhotoFrame, 11/12 PhotoParts_Left/Right, 13 Panel_Blue, 14 Panel_Yellow,
-    /// 15 Panel_Green, 16 CardGlasses, 17 CardPhone, 18 CardPiano, 19 CardLipstick, 20 ExitKey, 25 Panel_Red).
-    /// </summary>
-    sealed class RoomRun : IDisposable
-    {
-        public const int NORTH = 1, EAST = 2, SOUTH = 3, WEST = 4, DESK = 5;
-        public readonly Play Play;
-        int mRoom, mItem;
-
-        public RoomRun()
-        {
-            Play = new Play();
-            Play.Do("wait 6", "tap btn_start", "yes", "wait 3");
-        }
-
-        public RoomRun Do(params string[] iCommands) { Play.Do(iCommands); return this; }
-
-        /// <summary>Debug menu: Room Move to the view of that number.</summary>
-        public RoomRun Go(int iView)
-        {
-            Play.Do("gui DEBUG");
-            Count("#1", ref mRoom, iView);
-            return Do("tap Move", "gui DEBUG");
-        }
-
-        /// <summary>Debug menu: Item Get of each number, into the next free slot.</summary>
-        public RoomRun Give(params int[] iItems)
-        {
-            Play.Do("gui DEBUG");
-            foreach (int item in iItems)
-            {
-                Count("#2", ref mItem, item);
-                Play.Do("tap Get");
-            }
-            return Do("gui DEBUG");
-        }
-
-        void Count(string iRow, ref int ioValue, int iTarget)
-        {
-            for (; ioValue < iTarget; ioValue++) Play.Do("tap Add" + iRow);
-            for (; ioValue > iTarget; ioValue--) Play.Do("tap Sub" + iRow);
-        }
-
-        /// <summary>Quits, starts the program again on the same save and continues the game.</summary>
-        public RoomRun Continue()
-        {
-            Play.Restart().Do("wait 6", "tap btn_continue", "wait 3");
-            mRoom = mItem = 0;
-            return this;
-        }
-
-        public static bool Finished(int iGimmickID) { return Gimmicks.GetInstance().GetGimmick(iGimmickID).isFinish(); }
-
-        /// <summary>Whether the object at the path (its first name an active object) is shown; false when it is gone.</summary>
-        public static bool Shown(string iPath)
-        {
-            string[] parts = iPath.Split(new[] { '/' }, 2);
-            GameObject first = GameObject.Find(parts[0]);
-            if (first == null) return false;
-            if (parts.Length == 1) return true;
-            Transform found = first.transform.Find(parts[1]);
-            return found != null && found.gameObject.activeInHierarchy;
-        }
-
-        /// <summary>The item bar, slot by slot ("" for an empty slot).</summary>
-        public static string[] Bar()
-        {
-            Menu_ItemSlot bar = Menu_ItemSlot.getInstamce();
-            return Enumerable.Range(1, bar.slotNum).Select(i => bar.getItemSlot(i).getItem()?.getStringID() ?? "").ToArray();
-        }
-
-        /// <summary>The photo frame in the open item window.</summary>
-        public static DialogUI_PhotoFrame Photo() { return UnityEngine.Object.FindObjectOfType<DialogUI_PhotoFrame>(); }
-
-        public static string View() { return ViewerManager.GetInstance().getFrontViewer().getCurrentView().getView().StringID; }
-
-        /// <summary>The text shown under a locator (the first TextMesh below it).</summary>
-        public static string Text(string iPath)
-        {
-            string[] parts = iPath.Split(new[] { '/' }, 2);
-            Transform t = GameObject.Find(parts[0]).transform;
-            if (parts.Length > 1) t = t.Find(parts[1]);
-            return t.GetComponentsInChildren<TextMesh>().Select(m => m.text).FirstOrDefault();
-        }
-
-        public void Dispose() { Play.Dispose(); }
-    }
-
     public class PuzzleTests
     {
         // ---- each puzzle family solved through taps ----
@@ -138,19 +47,6 @@ namespace Tests
             Assert.True(RoomRun.Finished(46));
             room.Do("tap CardKeyBox", "tap Item_CardPhone", "flick down");
             Assert.Equal("CardPhone", RoomRun.Bar()[1]);
-        }
-
-        [Fact]
-        public void TheDeskDrawersAndTheCushionGiveTheirItems()
-        {
-            using var room = new RoomRun();
-            room.Give(3).Go(RoomRun.DESK).Do("tap Drawer", "tap Item_Scissors", "flick down", "tap LockedDrawer");
-            Assert.False(RoomRun.Shown("LockedDrawer/LockedDrawerOpen"));
-            room.Do("tap Icon#1", "tap LockedDrawer", "tap Item_CardKey01", "flick down", "tap Cushion");
-            Assert.Equal(new[] { "CardKey01", "Scissors", "", "", "", "", "" }, RoomRun.Bar());
-            room.Do("tap Icon#2", "tap Cushion", "flick down");
-            Assert.Equal(new[] { "CardKey01", "ClosetKey", "", "", "", "", "" }, RoomRun.Bar());
-            Assert.True(RoomRun.Finished(40));
         }
 
         [Fact]
@@ -200,21 +96,6 @@ namespace Tests
             Assert.False(RoomRun.Shown("PasswordLockModel"));
             room.Do("tap Item_CardGlasses", "flick down");
             Assert.Equal("CardGlasses", RoomRun.Bar()[0]);
-        }
-
-        [Fact]
-        public void ThePhotoPiecesCompleteThePhotoInItsWindow()
-        {
-            using var room = new RoomRun();
-            room.Give(10, 11, 12).Do("tap Icon#1", "tap Icon#1");
-            Assert.False(RoomRun.Photo().leftPhoto.activeSelf);
-            room.Do("tap Icon#2", "tap PhotoFrame(Clone)");
-            Assert.True(RoomRun.Photo().leftPhoto.activeSelf);
-            Assert.False(RoomRun.Photo().rightPhoto.activeSelf);
-            room.Do("tap Icon#3", "tap PhotoFrame(Clone)");
-            Assert.True(RoomRun.Photo().rightPhoto.activeSelf);
-            Assert.Contains("[sound] one shot SE_ADD_PHOTO_PARTS", room.Play.Output);
-            Assert.Equal(new[] { "PhotoFrame", "", "", "", "", "", "" }, RoomRun.Bar());
         }
 
         [Fact]

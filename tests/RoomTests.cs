@@ -10,63 +10,43 @@ namespace Tests
         /// <summary>A new game from the title, NORMAL ("no") or EASY ("yes"), standing in the first view.</summary>
         static Play NewGame(string iEasy = "no")
         {
-            return new Play().Do("wait 6", "tap btn_start", iEasy, "wait 3");
+            return new RoomRun(iEasy).Play;
         }
-
-        static string Front() { return ViewerManager.GetInstance().getFrontViewer().getCurrentView().getView().StringID; }
 
         static bool IsSub() { return ViewerManager.GetInstance().getFrontViewer() == ViewerManager.GetInstance().getSubViewer(); }
 
         static string Slot(int iSlot) { Item item = Menu_ItemSlot.getInstamce().getItemSlot(iSlot).getItem(); return item?.getStringID(); }
 
-        static bool Finished(int iGimmick) { return Gimmicks.GetInstance().GetGimmick(iGimmick).isFinish(); }
-
-        static bool Shown(string iName) { return GameObject.Find(iName) != null; }
-
-        /// <summary>Puts items into the bar by number through the debug menu, which is closed again afterwards.</summary>
-        static void Give(Play iPlay, params int[] iItemIDs)
-        {
-            iPlay.Do("gui DEBUG");
-            Menu_Debug debug = Object.FindObjectOfType<Menu_Debug>();
-            foreach (int id in iItemIDs)
-            {
-                while (int.Parse(debug.itemValue.text) < id) iPlay.Do("tap Add#2");
-                while (int.Parse(debug.itemValue.text) > id) iPlay.Do("tap Sub#2");
-                iPlay.Do("tap Get");
-            }
-            iPlay.Do("gui DEBUG");
-        }
-
         [Fact]
         public void ArrowsFlicksAndSubViewsWalkTheRoomAndHomeLeadsToTheTitle()
         {
             using var play = NewGame();
-            Assert.Equal("North", Front());
-            Assert.False(Shown("PrevArrow"));
+            Assert.Equal("North", RoomRun.View());
+            Assert.False(RoomRun.Shown("PrevArrow"));
             play.Do("tap RightArrow");
-            Assert.Equal("East", Front());
+            Assert.Equal("East", RoomRun.View());
             play.Do("flick left");
-            Assert.Equal("South", Front());
+            Assert.Equal("South", RoomRun.View());
             play.Do("flick right", "tap LeftArrow");
-            Assert.Equal("North", Front());
+            Assert.Equal("North", RoomRun.View());
             play.Do("tap LeftArrow");
-            Assert.Equal("West", Front());
+            Assert.Equal("West", RoomRun.View());
             play.Do("tap RightArrow", "tap RightArrow", "tap ToDesk", "wait 1");
-            Assert.Equal("Desk", Front());
-            Assert.True(Shown("PrevArrow"));
-            Assert.False(Shown("LeftArrow") || Shown("RightArrow"));
+            Assert.Equal("Desk", RoomRun.View());
+            Assert.True(RoomRun.Shown("PrevArrow"));
+            Assert.False(RoomRun.Shown("LeftArrow") || RoomRun.Shown("RightArrow"));
             play.Do("flick down");
-            Assert.Equal("East", Front());
+            Assert.Equal("East", RoomRun.View());
 
             play.Do("tap SafeFront");
             Assert.True(IsSub());
-            Assert.Equal("Safe", Front());
+            Assert.Equal("Safe", RoomRun.View());
             play.Do("tap close");
             Assert.False(IsSub());
-            Assert.Equal("East", Front());
+            Assert.Equal("East", RoomRun.View());
             play.Do("tap SafeFront", "flick down");
             Assert.False(IsSub());
-            Assert.Equal("East", Front());
+            Assert.Equal("East", RoomRun.View());
 
             play.Do("tap Btn_Home", "wait 2");
             Assert.Equal("TITLE", Application.loadedLevelName);
@@ -76,18 +56,18 @@ namespace Tests
         public void PickingUpFillsTheBarOpensTheItemWindowAndAnEighthIsRefused()
         {
             using var play = NewGame();
-            Give(play, 13, 14, 15, 16, 17, 18, 19);
+            RoomRun.Give(play, 13, 14, 15, 16, 17, 18, 19);
             int mark = play.Output.Length;
             play.Do("tap Curtain", "tap Item_Driver");
             Assert.Contains("[sound] one shot SE_NG", play.Since(mark));
-            Assert.False(Finished(2));
-            Assert.True(Shown("Item_Driver"));
+            Assert.False(RoomRun.Finished(2));
+            Assert.True(RoomRun.Shown("Item_Driver"));
 
             play.Do("gui DEBUG", "tap Release", "gui DEBUG");
             Assert.Null(Slot(7));
             play.Do("tap Item_Driver");
             Assert.Equal("Driver", Slot(7));
-            Assert.True(Finished(2));
+            Assert.True(RoomRun.Finished(2));
             Assert.True(UIWindowManager.GetInstance().isOpen_ItemTextWindow());
             Assert.Equal("Driver", UIWindowManager.GetInstance().getItemWindowItem().getStringID());
             play.Do("tap Btn_Hint");
@@ -100,7 +80,7 @@ namespace Tests
         public void ASlotSelectsThenOpensItsWindowThenClosesAndACardKeyFlips()
         {
             using var play = NewGame();
-            Give(play, 8);
+            RoomRun.Give(play, 8);
             Menu_ItemSlot bar = Menu_ItemSlot.getInstamce();
             play.Do("tap Icon#1");
             Assert.Equal("CardKey01", bar.getSelectedItem().getStringID());
@@ -123,29 +103,29 @@ namespace Tests
         public void TheScrewdriverOpensTheVentAndTakesThePlayerInside()
         {
             using var play = NewGame();
-            Give(play, 1);
+            RoomRun.Give(play, 1);
             play.Do("gui DEBUG", "tap Add#1", "tap Add#1", "tap Add#1", "tap Add#1", "tap Add#1", "tap Add#1", "tap Move", "gui DEBUG");
-            Assert.Equal("Vent", Front());
-            Assert.True(Shown("VentScrewsClosed"));
+            Assert.Equal("Vent", RoomRun.View());
+            Assert.True(RoomRun.Shown("VentScrewsClosed"));
             play.Do("flick down");
-            Assert.Equal("North", Front());
+            Assert.Equal("North", RoomRun.View());
 
             int mark = play.Output.Length;
             play.Do("tap Vent");
             Assert.Contains("SE_LOCKED_DOOR", play.Since(mark));
-            Assert.Equal("North", Front());
+            Assert.Equal("North", RoomRun.View());
             play.Do("tap Icon#1", "tap Vent", "wait 1");
-            Assert.Equal("Vent", Front());
-            Assert.True(Finished(6));
+            Assert.Equal("Vent", RoomRun.View());
+            Assert.True(RoomRun.Finished(6));
             Assert.Null(Slot(1));
 
             play.Restart().Do("wait 6", "tap btn_continue", "wait 3");
-            Assert.Equal("Vent", Front());
-            Assert.True(Shown("VentScrewsOpen"));
+            Assert.Equal("Vent", RoomRun.View());
+            Assert.True(RoomRun.Shown("VentScrewsOpen"));
             play.Do("flick down");
-            Assert.True(Shown("VentOpen"));
+            Assert.True(RoomRun.Shown("VentOpen"));
             play.Do("tap VentHole", "wait 1");
-            Assert.Equal("Vent", Front());
+            Assert.Equal("Vent", RoomRun.View());
         }
 
         [Fact]
@@ -157,30 +137,30 @@ namespace Tests
             play.Do("flick down", "tap ClosetDoor");
             Assert.Contains("The closet is locked.", play.Player.Look());
             play.Do("flick down");
-            Give(play, 2, 5);
+            RoomRun.Give(play, 2, 5);
             play.Do("tap Icon#1", "tap Padlock");
-            Assert.True(Finished(29));
-            Assert.False(Shown("Padlock"));
-            Assert.True(Shown("Item_DrawerKey"));
+            Assert.True(RoomRun.Finished(29));
+            Assert.False(RoomRun.Shown("Padlock"));
+            Assert.True(RoomRun.Shown("Item_DrawerKey"));
             play.Do("tap Icon#2", "tap ClosetDoor", "wait 1");
             Assert.True(IsSub());
-            Assert.Equal("Closet", Front());
+            Assert.Equal("Closet", RoomRun.View());
             play.Do("flick down", "tap ClosetDoor", "wait 1");
-            Assert.Equal("Closet", Front());
+            Assert.Equal("Closet", RoomRun.View());
             play.Do("flick down");
 
             play.Do("tap LeftArrow", "tap LeftArrow");
-            Assert.Equal("East", Front());
-            Assert.True(Shown("BatteryModel"));
-            Give(play, 6);
+            Assert.Equal("East", RoomRun.View());
+            Assert.True(RoomRun.Shown("BatteryModel"));
+            RoomRun.Give(play, 6);
             int mark = play.Output.Length;
             play.Do("tap Clock");
             Assert.Contains("SE_NG", play.Since(mark));
-            Assert.False(Shown("Time"));
+            Assert.False(RoomRun.Shown("Time"));
             play.Do("tap Icon#1", "tap Clock");
-            Assert.True(Finished(16));
-            Assert.True(Shown("Time"));
-            Assert.False(Shown("BatteryModel"));
+            Assert.True(RoomRun.Finished(16));
+            Assert.True(RoomRun.Shown("Time"));
+            Assert.False(RoomRun.Shown("BatteryModel"));
         }
 
         [Fact]
@@ -192,7 +172,7 @@ namespace Tests
             play.Do("flick down", "tap Curtain", "tap Item_Driver", "flick down", "tap Btn_Hint");
             Assert.Contains("The vent is screwed shut.", play.Player.Look());
             play.Do("flick down", "tap Icon#1", "tap Vent", "wait 1", "tap Btn_Hint");
-            Assert.Equal("Vent", Front());
+            Assert.Equal("Vent", RoomRun.View());
             Assert.Contains("Use the small key on the padlock in the west.", play.Player.Look());
 
             play.Do("flick down", "tap Btn_Home", "wait 2", "tap btn_start", "yes", "yes", "wait 3", "tap Btn_Hint");
@@ -207,15 +187,15 @@ namespace Tests
             float time = TimerManager.GetInstance().getTimer();
             Assert.True(time > 5);
             play.Restart().Do("wait 6", "tap btn_continue", "wait 3");
-            Assert.Equal("West", Front());
+            Assert.Equal("West", RoomRun.View());
             Assert.Equal("Driver", Slot(1));
-            Assert.True(Finished(2));
+            Assert.True(RoomRun.Finished(2));
             Assert.True(TimerManager.GetInstance().getTimer() >= time);
 
             play.Do("tap Btn_Home", "wait 2", "tap btn_start", "yes", "no", "wait 3");
-            Assert.Equal("North", Front());
+            Assert.Equal("North", RoomRun.View());
             Assert.Null(Slot(1));
-            Assert.False(Finished(2));
+            Assert.False(RoomRun.Finished(2));
             Assert.True(TimerManager.GetInstance().getTimer() < 5);
             play.Do("wait 2");
             float again = TimerManager.GetInstance().getTimer();
@@ -228,7 +208,7 @@ namespace Tests
         {
             using var play = NewGame();
             play.Do("gui DEBUG", "tap Add#1", "tap Add#1", "tap Move");
-            Assert.Equal("East", Front());
+            Assert.Equal("East", RoomRun.View());
             play.Do("tap Add#2", "tap Add#2", "tap Add#2", "tap Get");
             Assert.Equal("DrawerKey", Slot(1));
             play.Do("tap Release");
@@ -243,37 +223,37 @@ namespace Tests
         public void TheDrawerKeyOpensTheLockedDrawerAndTheScissorsCutTheCushion()
         {
             using var play = NewGame();
-            Give(play, 3, 4);
+            RoomRun.Give(play, 3, 4);
             play.Do("tap RightArrow", "tap ToDesk", "wait 1");
             int mark = play.Output.Length;
             play.Do("tap LockedDrawer", "tap Cushion");
             Assert.Contains("SE_LOCKED_DOOR", play.Since(mark));
-            Assert.False(Shown("Item_CardKey01"));
-            Assert.False(Finished(40));
+            Assert.False(RoomRun.Shown("Item_CardKey01"));
+            Assert.False(RoomRun.Finished(40));
             play.Do("tap Icon#1", "tap LockedDrawer");
-            Assert.True(Shown("Item_CardKey01"));
+            Assert.True(RoomRun.Shown("Item_CardKey01"));
             Assert.Null(Slot(1));
             play.Do("tap LockedDrawer");
-            Assert.False(Shown("Item_CardKey01"));
+            Assert.False(RoomRun.Shown("Item_CardKey01"));
             play.Do("tap Icon#2", "tap Cushion");
             Assert.Equal("ClosetKey", Slot(1));
             Assert.Null(Slot(2));
-            Assert.True(Finished(40));
+            Assert.True(RoomRun.Finished(40));
         }
 
         [Fact]
         public void ThePhotoPiecesCompleteThePhotoInTheFramesWindow()
         {
             using var play = NewGame();
-            Give(play, 10, 11, 12);
+            RoomRun.Give(play, 10, 11, 12);
             play.Do("tap Icon#1", "tap Icon#1", "tap PhotoFrame(Clone)");
-            Assert.False(Shown("LeftPhoto"));
+            Assert.False(RoomRun.Shown("LeftPhoto"));
             play.Do("tap Icon#2", "tap PhotoFrame(Clone)");
-            Assert.True(Shown("LeftPhoto"));
-            Assert.False(Shown("RightPhoto"));
+            Assert.True(RoomRun.Shown("LeftPhoto"));
+            Assert.False(RoomRun.Shown("RightPhoto"));
             Assert.True(Items.GetInstance().GetItem("PhotoParts_Left").isUsed());
             play.Do("tap Icon#3", "tap PhotoFrame(Clone)");
-            Assert.True(Shown("RightPhoto"));
+            Assert.True(RoomRun.Shown("RightPhoto"));
             Assert.Null(Slot(2));
             Assert.Null(Slot(3));
         }
@@ -282,13 +262,13 @@ namespace Tests
         public void WithTheExitKeySelectedTheOpenedExitLoadsTheEnding()
         {
             using var play = NewGame();
-            Give(play, 13, 14, 20);
+            RoomRun.Give(play, 13, 14, 20);
             int mark = play.Output.Length;
             play.Do("tap ExitDoor");
             Assert.Contains("SE_LOCKED_DOOR", play.Since(mark));
-            Assert.False(Shown("DoorKnob"));
+            Assert.False(RoomRun.Shown("DoorKnob"));
             play.Do("tap EntrancePanel", "tap Icon#1", "tap TapPanelRange", "tap Icon#2", "tap TapPanelRange", "tap Button", "wait 1");
-            Assert.True(Finished(58));
+            Assert.True(RoomRun.Finished(58));
             Assert.False(IsSub());
             play.Do("tap DoorKnob", "wait 2");
             Assert.Equal("MAIN", Application.loadedLevelName);
