@@ -99,5 +99,24 @@ namespace Tests
             PlayerPrefs.Reload();
             Assert.Equal(1, PlayerPrefs.GetInt("SETTINGS_BGMENABLE", -1));
         }
+
+        [Fact]
+        public void TheTitleMusicGivesWayToTheMainMusicUnlessBgmIsOff()
+        {
+            using var play = new Play();
+            play.Do(TITLE_WAIT, "tap btn_start", "yes");
+            int mark = play.Output.Length;
+            play.Do("wait 3");
+            string main = play.Since(mark);
+            Assert.Contains("[sound] play BGM_002", main);
+            Assert.Contains("[sound] stop BGM_001", main);
+            Assert.Contains("[sound] one shot SE_BUTTON_SELECT", play.Output);
+
+            play.Restart().Do(TITLE_WAIT, "tap btn_bgm", "tap btn_continue");
+            mark = play.Output.Length;
+            play.Do("wait 3");
+            Assert.Equal("MAIN", Application.loadedLevelName);
+            Assert.DoesNotContain("[sound] play", play.Since(mark));
+        }
     }
 }
