@@ -8,8 +8,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
 
@@ -84,9 +82,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = Screen.height / 2f;
-        public bool orthographic = true;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
         float UnitsPerPixel { get { return orthographicSize * 2 / Screen.height; } }
 
         public static Camera main { get { return Engine.FindObjects(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).OrderBy(c => c.tag == "MainCamera" ? 0 : 1).FirstOrDefault(); } }
@@ -116,7 +112,6 @@ namespace UnityEngine
         public float speed = 1f;
         public bool enabled;
         public float length { get { return clip.length; } }
-        public float normalizedTime { get { return time / length; } set { time = value * length; } }
     }
 
     /// <summary>Clips by name; a playing state's time runs with its speed each frame, past its length or below zero.</summary>
@@ -162,7 +157,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public void Play(string iName) { }
     }
 
     /// <summary>Plays clips for the clip's length, printing what sounds.</summary>
@@ -171,8 +165,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool playOnAwake = true;
-        public bool mute;
         float mPlayed = -1f;
         bool mPaused;
 
@@ -183,7 +175,6 @@ namespace UnityEngine
             Console.WriteLine("[sound] play " + (clip ? clip.name : "nothing") + (loop ? " (loop)" : ""));
         }
         public void Pause() { if (isPlaying) { mPaused = true; Console.WriteLine("[sound] pause " + (clip ? clip.name : "")); } }
-        public void UnPause() { mPaused = false; }
         public void Stop() { if (mPlayed >= 0) Console.WriteLine("[sound] stop " + (clip ? clip.name : "")); mPlayed = -1; mPaused = false; }
         public void PlayOneShot(AudioClip iClip) { Console.WriteLine("[sound] one shot " + (iClip ? iClip.name : "nothing")); }
         public void PlayOneShot(AudioClip iClip, float iVolume) { PlayOneShot(iClip); }

@@ -159,7 +159,6 @@ namespace UnityEngine
             sTimers.Add(new Timer { Due = Time.time + iDelay, Run = iRun, Owner = iOwner, Name = iName });
         }
         internal static void CancelInvoke(MonoBehaviour iOwner, string iName) { sTimers.RemoveAll(t => t.Owner == (object)iOwner && (iName == null || t.Name == iName)); }
-        internal static bool IsInvoking(MonoBehaviour iOwner, string iName) { return sTimers.Any(t => t.Owner == (object)iOwner && t.Name == iName); }
 
         internal static void QueueDestroy(Object iObject) { if (!sDestroyQueue.Contains(iObject)) sDestroyQueue.Add(iObject); }
 

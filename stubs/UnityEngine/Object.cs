@@ -17,7 +17,6 @@ namespace UnityEngine
         string mName = "";
 
         public virtual string name { get { return mName; } set { mName = value; } }
-        public int GetInstanceID() { return mID; }
         internal virtual bool IsDestroyed() { return mDestroyed; }
 
         public static bool operator ==(Object a, Object b)
@@ -49,13 +48,6 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object iOriginal) { return Engine.Clone(iOriginal, null); }
-        public static Object Instantiate(Object iOriginal, Vector3 iPosition, Quaternion iRotation)
-        {
-            Object copy = Engine.Clone(iOriginal, null);
-            GameObject go = copy as GameObject ?? ((Component)copy).gameObject;
-            go.transform.position = iPosition;
-            return copy;
-        }
         public static T Instantiate<T>(T iOriginal) where T : Object { return (T)Engine.Clone(iOriginal, null); }
 
         public static Object FindObjectOfType(Type iType) { return Engine.FindObjects(iType).FirstOrDefault(); }
@@ -115,11 +107,9 @@ namespace UnityEngine
 
         public Component GetComponent(Type iType) { return mComponents.FirstOrDefault(c => !c.mDestroyed && iType.IsInstanceOfType(c)); }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string iType) { return mComponents.FirstOrDefault(c => !c.mDestroyed && c.GetType().Name == iType); }
         public Component[] GetComponents(Type iType) { return mComponents.Where(c => !c.mDestroyed && iType.IsInstanceOfType(c)).ToArray(); }
         public T[] GetComponents<T>() { return mComponents.Where(c => !c.mDestroyed && c is T).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type iType) { return GetComponentsInChildren(iType, false).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool iIncludeInactive) { return GetComponentsInChildren(typeof(T), iIncludeInactive).Cast<T>().ToArray(); }
         public Component[] GetComponentsInChildren(Type iType, bool iIncludeInactive)
@@ -128,12 +118,6 @@ namespace UnityEngine
             foreach (GameObject go in Engine.Walk(this))
                 if (iIncludeInactive || go.activeInHierarchy) list.AddRange(go.GetComponents(iType));
             return list.ToArray();
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T c && c != null) return c;
-            return default(T);
         }
 
         public void SendMessage(string iMethod) { SendMessage(iMethod, null, SendMessageOptions.RequireReceiver); }
@@ -146,10 +130,6 @@ namespace UnityEngine
                 received |= Engine.Call(b, iMethod, iValue, true);
             if (!received && iOptions == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + iMethod + " has no receiver on " + name);
-        }
-        public void BroadcastMessage(string iMethod, object iValue = null, SendMessageOptions iOptions = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject go in Engine.Walk(this).ToList()) if (go.activeInHierarchy) go.SendMessage(iMethod, iValue, SendMessageOptions.DontRequireReceiver);
         }
 
         public static GameObject Find(string iName)
@@ -167,11 +147,6 @@ namespace UnityEngine
             }
             return Engine.SceneRoots().SelectMany(Engine.Walk).FirstOrDefault(g => g.name == iName && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string iTag)
-        {
-            return Engine.SceneRoots().SelectMany(Engine.Walk).FirstOrDefault(g => g.tag == iTag && g.activeInHierarchy);
-        }
-        public bool CompareTag(string iTag) { return tag == iTag; }
     }
 
     public class Component : Object
@@ -186,19 +161,15 @@ namespace UnityEngine
 
         public Component GetComponent(Type iType) { return mGameObject.GetComponent(iType); }
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-        public Component GetComponent(string iType) { return mGameObject.GetComponent(iType); }
         public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
         public Component[] GetComponents(Type iType) { return mGameObject.GetComponents(iType); }
         public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool iIncludeInactive) { return mGameObject.GetComponentsInChildren<T>(iIncludeInactive); }
-        public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
         public void SendMessage(string iMethod) { mGameObject.SendMessage(iMethod); }
         public void SendMessage(string iMethod, object iValue) { mGameObject.SendMessage(iMethod, iValue); }
         public void SendMessage(string iMethod, object iValue, SendMessageOptions iOptions) { mGameObject.SendMessage(iMethod, iValue, iOptions); }
         public void SendMessage(string iMethod, SendMessageOptions iOptions) { mGameObject.SendMessage(iMethod, iOptions); }
-        public void BroadcastMessage(string iMethod, object iValue = null, SendMessageOptions iOptions = SendMessageOptions.RequireReceiver) { mGameObject.BroadcastMessage(iMethod, iValue, iOptions); }
-        public bool CompareTag(string iTag) { return mGameObject.tag == iTag; }
 
         // Engine-made components (renderers, animations, sounds) advance here each frame.
         internal virtual void EngineUpdate() { }
@@ -214,7 +185,6 @@ namespace UnityEngine
             get { return mEnabled; }
             set { if (mEnabled == value) return; mEnabled = value; if (mGameObject != null) Engine.Refresh(mGameObject); }
         }
-        public bool isActiveAndEnabled { get { return mEnabled && mGameObject.activeInHierarchy; } }
     }
 
     public class Coroutine : YieldInstruction
@@ -232,8 +202,6 @@ namespace UnityEngine
         internal bool mAwoken, mStarted, mEnabledCalled;
         internal readonly List<Coroutine> mCoroutines = new List<Coroutine>();
 
-        public bool useGUILayout = true;
-
         public Coroutine StartCoroutine(IEnumerator iRoutine) { return Engine.StartCoroutine(this, iRoutine); }
         public Coroutine StartCoroutine(string iMethod) { return StartCoroutine(iMethod, null); }
         public Coroutine StartCoroutine(string iMethod, object iValue)
@@ -241,20 +209,7 @@ namespace UnityEngine
             MethodInfo m = Engine.FindMethod(GetType(), iMethod, iValue == null ? 0 : 1);
             return StartCoroutine((IEnumerator)m.Invoke(this, iValue == null ? null : new[] { iValue }));
         }
-        public void StopCoroutine(string iMethod) { StopAllCoroutines(); }
-        public void StopCoroutine(IEnumerator iRoutine) { foreach (Coroutine c in mCoroutines) if (c.mRoutine == iRoutine) c.mDone = true; }
-        public void StopCoroutine(Coroutine iRoutine) { if (iRoutine != null) iRoutine.mDone = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in mCoroutines) c.mDone = true; mCoroutines.Clear(); }
 
         public void Invoke(string iMethod, float iDelay) { Engine.Later(iDelay, () => { if (this) Engine.Call(this, iMethod, null, false); }, this, iMethod); }
-        public void InvokeRepeating(string iMethod, float iDelay, float iRate)
-        {
-            Engine.Later(iDelay, () => { if (this) { Engine.Call(this, iMethod, null, false); InvokeRepeating(iMethod, iRate, iRate); } }, this, iMethod);
-        }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string iMethod) { Engine.CancelInvoke(this, iMethod); }
-        public bool IsInvoking(string iMethod) { return Engine.IsInvoking(this, iMethod); }
-
-        public static void print(object iMessage) { Debug.Log(iMessage); }
     }
 }

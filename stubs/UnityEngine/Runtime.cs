@@ -10,9 +10,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float time;
-        public static float timeScale = 1f;
-        public static float realtimeSinceStartup { get { return time; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
     }
 
     public static class Screen
@@ -63,7 +60,6 @@ namespace UnityEngine
         public static int touchCount { get { return Touches.Count; } }
         public static Touch GetTouch(int iIndex) { return Touches[iIndex]; }
         public static bool GetKey(KeyCode iKey) { return Keys.Contains(iKey); }
-        public static bool GetKeyDown(KeyCode iKey) { return Keys.Contains(iKey); }
     }
 
     /// <summary>Key-value store kept in a file under Application.persistentDataPath, read at the first use of a run.</summary>
@@ -96,8 +92,6 @@ namespace UnityEngine
         public static int GetInt(string iKey, int iDefault = 0) { return Values.TryGetValue(iKey, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : iDefault; }
         public static float GetFloat(string iKey, float iDefault = 0f) { return Values.TryGetValue(iKey, out string v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : iDefault; }
         public static string GetString(string iKey, string iDefault = "") { return Values.TryGetValue(iKey, out string v) && v[0] == 's' ? v.Substring(1) : iDefault; }
-        public static bool HasKey(string iKey) { return Values.ContainsKey(iKey); }
-        public static void DeleteKey(string iKey) { Values.Remove(iKey); }
         public static void DeleteAll() { Values.Clear(); }
         public static void Save()
         {
@@ -186,7 +180,6 @@ namespace UnityEngine
         internal float mSeconds;
         public WaitForSeconds(float iSeconds) { mSeconds = iSeconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
 
     public class TextAsset : Object
     {
@@ -221,10 +214,7 @@ namespace UnityEngine
     }
     [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string iHeader) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string iText) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float iMin, float iMax) { } }
     [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string iName) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class ContextMenuItemAttribute : Attribute { public ContextMenuItemAttribute(string iName, string iFunction) { } }
 }

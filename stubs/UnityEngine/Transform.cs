@@ -17,7 +17,6 @@ namespace UnityEngine
         public int childCount { get { return mChildren.Count; } }
         public Transform GetChild(int iIndex) { return mChildren[iIndex]; }
         public IEnumerator GetEnumerator() { return mChildren.ToList().GetEnumerator(); }
-        public int GetSiblingIndex() { return mParent == null ? 0 : mParent.mChildren.IndexOf(this); }
 
         public void SetParent(Transform iParent) { SetParent(iParent, true); }
         public void SetParent(Transform iParent, bool iWorldPositionStays)
@@ -47,7 +46,6 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string iPath) { return Find(iPath); }
-        public bool IsChildOf(Transform iParent) { for (Transform t = this; t != null; t = t.mParent) if (t == iParent) return true; return false; }
 
         public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
         public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
@@ -62,10 +60,6 @@ namespace UnityEngine
                 mLocalPosition = new Vector3(Div(d.x, s.x), Div(d.y, s.y), Div(d.z, s.z));
             }
         }
-        public Quaternion rotation { get { return Quaternion.identity; } set { } }
-        public Quaternion localRotation { get { return Quaternion.identity; } set { } }
-        public Vector3 eulerAngles { get { return Vector3.zero; } set { } }
-        public Vector3 localEulerAngles { get { return Vector3.zero; } set { } }
 
         public void Translate(Vector3 iBy) { position = position + iBy; }
         public void Translate(float iX, float iY, float iZ) { Translate(new Vector3(iX, iY, iZ)); }
