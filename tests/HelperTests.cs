@@ -131,8 +131,16 @@ namespace Tests
             var sparks = new GameObject("Sparks").AddComponent<ParticleSystem>();
             sparks.transform.parent = effect.transform;
             effect.AddComponent<BRPlayOneShot>();
+            var flash = new GameObject("Flash");
+            flash.SetActive(false);
+            flash.AddComponent<Animation>().AddClip(new AnimationClip { length = 0.5f }, "Flash");
+            flash.AddComponent<BRPlayOneShot>();
             effect.SetActive(true);
-            for (int i = 0; i < 20; i++) Engine.Frame(1f / 30);
+            flash.SetActive(true);
+            for (int i = 0; i < 5; i++) Engine.Frame(1f / 30);
+            Assert.True(flash);
+            for (int i = 0; i < 15; i++) Engine.Frame(1f / 30);
+            Assert.False(flash);
             Assert.True(effect);
             for (int i = 0; i < 60; i++) Engine.Frame(1f / 30);
             Assert.False(effect);

@@ -50,6 +50,7 @@ namespace Tests
 
             play.Do("tap Btn_Home", "wait 2");
             Assert.Equal("TITLE", Application.loadedLevelName);
+            Assert.Equal(0, Engine.ErrorCount);
         }
 
         [Fact]

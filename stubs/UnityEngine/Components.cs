@@ -121,7 +121,6 @@ namespace UnityEngine
         public List<AnimationClip> clips = new List<AnimationClip>();
         public bool playAutomatically = true;
         List<AnimationState> mStates = new List<AnimationState>();
-        bool mPlayed;
 
         public void AddClip(AnimationClip iClip, string iName)
         {
@@ -138,7 +137,6 @@ namespace UnityEngine
         {
             AnimationState s = this[iName];
             if (s == null) return false;
-            mPlayed = true;
             foreach (AnimationState other in mStates) other.enabled = false;
             s.enabled = true;
             s.time = 0;
@@ -147,10 +145,11 @@ namespace UnityEngine
         public void Stop() { foreach (AnimationState s in mStates) { s.enabled = false; s.time = 0; } }
         public bool IsPlaying(string iName) { AnimationState s = this[iName]; return s != null && s.enabled && s.time >= 0 && s.time <= s.length; }
         public bool isPlaying { get { return mStates.Any(s => IsPlaying(s.name)); } }
+        /// <summary>An automatic clip plays from the moment its object is enabled.</summary>
+        internal void AutoPlay() { if (enabled && playAutomatically) Play(); }
         internal override void EngineUpdate()
         {
             if (!enabled) return;
-            if (!mPlayed && playAutomatically) Play();
             foreach (AnimationState s in mStates) if (s.enabled) s.time += s.speed * Time.deltaTime;
         }
     }

@@ -108,6 +108,7 @@ namespace UnityEngine
                 bool active = go.InScene && go.activeInHierarchy;
                 if (go.mWasActive && !active)
                     foreach (Coroutine c in sCoroutines.Where(c => c.mOwner.gameObject == go)) c.mDone = true;
+                if (active && !go.mWasActive) foreach (Animation a in go.mComponents.OfType<Animation>()) a.AutoPlay();
                 go.mWasActive = active;
                 foreach (MonoBehaviour b in go.mComponents.OfType<MonoBehaviour>().ToList())
                 {
@@ -302,7 +303,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Behaviours())
                 if (b.mEnabledCalled && !b.IsDestroyed()) Call(b, "OnGUI", null, false);
             PressedGuiButton = null;
-            foreach (Object o in sDestroyQueue.ToList()) { sDestroyQueue.Remove(o); DestroyNow(o); }
+            DestroyQueued();
             if (sPendingLevel != null)
             {
                 string level = sPendingLevel;
@@ -310,7 +311,14 @@ namespace UnityEngine
                 foreach (GameObject root in SceneRoots().Where(r => !r.mKeep).ToList()) DestroyNow(root);
                 Application.loadedLevelName = level;
                 using (Building()) SceneBuilder?.Invoke(level);
+                // What the new scene destroyed while it loaded is gone before its first frame.
+                DestroyQueued();
             }
+        }
+
+        static void DestroyQueued()
+        {
+            foreach (Object o in sDestroyQueue.ToList()) { sDestroyQueue.Remove(o); DestroyNow(o); }
         }
 
         internal static void LoadLevel(string iName) { sPendingLevel = iName; }
