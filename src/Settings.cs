@@ -39,7 +39,8 @@ public class Settings : XMLSingleton<Settings> , ISaveLoad
 	void OnDestroy()
 	{
 		SaveData _SaveData = SingletonMonoBehaviour<SaveData>.GetInstance();
-		if (!_SaveData)
+		// A copy destroyed as a duplicate never registered, so it leaves the live registration alone.
+		if (!_SaveData || sInstance != this)
 		{
 			return ;
 		}

@@ -60,7 +60,8 @@ namespace Tests
         public void TheBgmToggleStopsAndStartsTheTitleMusicAndIsSaved()
         {
             using var play = new Play();
-            play.Do(TITLE_WAIT);
+            // Back on the title from the room, where the title's copy of the managers is destroyed.
+            play.Do(TITLE_WAIT, "tap btn_start", "yes", "wait 3", "tap Btn_Home", "wait 3");
             Assert.Contains("[sound] play BGM_001", play.Output);
             int mark = play.Output.Length;
             play.Do("tap btn_bgm");
