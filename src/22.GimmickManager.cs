@@ -37,6 +37,7 @@ public class GimmickManager : SingletonMonoBehaviour<GimmickManager> {
         
         // ゲーム内での現在使っているアイテムが、引数と同じかを判定
         if( !isMenuItemSlotSelectedItem( iKeyItem ) ){ return false; }
+        if( !iIsKeyItemDelete ){ return true; }
         
         // 使うか使わないかはここで使用する。
         // 1.アイテム進行度を増やす

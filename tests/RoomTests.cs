@@ -275,6 +275,11 @@ namespace Tests
             Assert.Equal("MAIN", Application.loadedLevelName);
             play.Do("tap Icon#3", "tap DoorKnob", "wait 3");
             Assert.Equal("ENDING", Application.loadedLevelName);
+            // The door asks to keep its key: Continue stands at the open door with the key still in the bar.
+            play.Restart().Do("wait 6", "tap btn_continue", "wait 3");
+            Assert.Equal("ExitKey", Slot(3));
+            play.Do("tap Icon#3", "tap DoorKnob", "wait 3");
+            Assert.Equal("ENDING", Application.loadedLevelName);
         }
     }
 }
