@@ -55,7 +55,10 @@ namespace Host
             {
                 case "tap": Tap(arg); break;
                 case "flick": Flick(arg); break;
-                case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                case "wait":
+                    if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) goto default;
+                    Wait(seconds);
+                    break;
                 case "yes": Answer(true); break;
                 case "no": Answer(false); break;
                 case "gui": Engine.PressedGuiButton = arg; Frames(1); Wait(SETTLE_TIME); break;

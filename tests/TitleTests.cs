@@ -12,6 +12,8 @@ namespace Tests
         {
             using var play = new Play();
             Assert.Equal("DALRIMEX_LOGO", Application.loadedLevelName);
+            Assert.True(play.Player.Run("wait x"));
+            Assert.Contains("unknown command: wait x", play.Output);
             play.Do("wait 3.5");
             Assert.Equal("PROJECT_LOGO", Application.loadedLevelName);
             play.Do("wait 3");
