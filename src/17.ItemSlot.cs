@@ -56,7 +56,8 @@ public class ItemSlot : MonoBehaviour, IIdentifiable<int> {
         // ロックを解除する
         iItem.setUnLock( true );
 
-        // アイテム画像オブジェクトを生成する。
+        // アイテム画像オブジェクトを生成する。(上書きするときは前の画像を消す)
+        if( mIcon != null ){ Destroy( mIcon.gameObject ); }
         setItemIcon( iItem );
 
         // true
@@ -74,7 +75,7 @@ public class ItemSlot : MonoBehaviour, IIdentifiable<int> {
         	aItem.use();}
 	
         // インスタンスを削除する
-        Destroy( mIcon.gameObject );
+        if( mIcon != null ){ Destroy( mIcon.gameObject ); }
         mIcon = null;
             
         // 秘黒い矩形も隠す

@@ -121,6 +121,7 @@ public class Images : SingletonMonoBehaviour<Images> {
         // download.
         if( aAssetBundle != null && aAssetBundle.mainAsset == null ){
             Debug.LogWarning( "iFileName [ " + iFileName + "] is not found" );
+            aAssetBundle.Unload(false);
             // 終わり
             yield break;
         }

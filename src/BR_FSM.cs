@@ -48,9 +48,6 @@ public class BR_FSM<T_ID,T_TYPE>
 	
 	public BR_FSMState<T_ID, T_TYPE> GetState( T_ID iStateID )
 	{
-		// Reading a state also moves the reported current ID; the ID is tracked separately from
-		// the active state in mState.
-		this.mCurrentID = iStateID;
 		return this.mStateDictionary[iStateID];
 	}
 	

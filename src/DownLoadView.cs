@@ -82,7 +82,9 @@ public class DownloadView : MonoBehaviour
 		{
 			Debug.Log ("STATS.ERROR");
 			_LoadingText.text = "エラー：再起動してください";
-			_CallBackObj.SendMessage ("ErrorDownloading",SendMessageOptions.DontRequireReceiver);
+			if (_CallBackObj) {
+				_CallBackObj.SendMessage ("ErrorDownloading",SendMessageOptions.DontRequireReceiver);
+			}
 
 		}
 	}/* end callbackDownLoad */

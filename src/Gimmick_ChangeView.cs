@@ -13,7 +13,7 @@ public class Gimmick_ChangeView : GimmickController
     {
         base.Tapped(iTapBehaviour);
 
-        SingletonMonoBehaviour<ViewerManager>.GetInstance().changeView(changeViewName, !this.subView, TransitionType.FADE_IN);
+        SingletonMonoBehaviour<ViewerManager>.GetInstance().changeView(changeViewName, !this.subView, this.transitionType);
         playSE(changeViewSE);
     }
 

@@ -55,7 +55,7 @@ public class Gimmick_ColorPanel : Gimmick_OpenClose
     /// <param name="iTapBehaviour"></param>
 	public override void Tapped(TapBehaviour iTapBehaviour)
 	{
-		if(isFinish())
+		if(isFinish() || mWaitflag)
 			return;
 
 		SingletonMonoBehaviour<SoundManager>.GetInstance().PlaySE(panelTapSE);

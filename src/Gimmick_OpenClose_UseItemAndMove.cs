@@ -53,7 +53,7 @@ public class Gimmick_OpenClose_UseItemAndMove : Gimmick_OpenClose_CheckItem
 
     private void changeView()
     {
-        SingletonMonoBehaviour<ViewerManager>.GetInstance().changeView(changeViewName, !this.subView, TransitionType.FADE_IN);
+        SingletonMonoBehaviour<ViewerManager>.GetInstance().changeView(changeViewName, !this.subView, this.transitionType);
         playSE(changeViewSE);
     }
 

@@ -127,7 +127,7 @@ public class ItemTextWindow : UIWindow {
 		}
 		
 		loadTextWindow();
-		mTextWindow.open(gameObject, ResponseType.NONE, textWindowLocator.position);
+		mTextWindow.open(gameObject, ResponseType.NONE, textWindowLocator.position, iText);
 	}
 	private void loadItemWindow() {
 		if(mItemWindow) {

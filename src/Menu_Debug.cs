@@ -23,8 +23,8 @@ public class Menu_Debug : BRMenu
 		{
 			if(sTapBehaviour.name == "Add")
 			{
-				// The upper clamp is the collection length itself, so the counter can reach one
-				// past the last index. For example, with 5 views it can reach 5.
+				// The counter is a view ID, and IDs start at 1, so the clamp at the number of views
+				// stops at the last view. For example, with 5 views it can reach 5.
 				mRoomID = Mathf.Min(++mRoomID, Views.GetInstance ().GetViews().Length);
 			}
 			else if(sTapBehaviour.name == "Sub")

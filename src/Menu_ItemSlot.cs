@@ -390,7 +390,8 @@ public class Menu_ItemSlot : BRMenu , ISaveLoad {
 	}
 	void OnDestroy() {
 		SaveData lSaveData = SaveData.GetInstance();
-		if(lSaveData) {
+		// A duplicate destroyed in Awake never registered, so it leaves the live registration alone.
+		if(lSaveData && sInstance == this) {
 			lSaveData.removeRegister(SAVE_KEY);
 		}
 	}

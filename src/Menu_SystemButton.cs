@@ -23,7 +23,7 @@ public class Menu_SystemButton : BRMenu
     // public method's
     public override void OnButtonActionHandler( BRMenuButton iButton )
     {
-        // Taps are dropped while a slide runs, but only when mAnimationing is true.
+        // Taps are dropped while a slide runs.
         if (mAnimationing)
         {
             return;
@@ -39,6 +39,7 @@ public class Menu_SystemButton : BRMenu
                 open();
             }
             mIsOpen = !mIsOpen;
+            mAnimationing = true;
         }
     }
 

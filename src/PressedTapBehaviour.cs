@@ -41,6 +41,8 @@ public class PressedTapBehaviour : BRMenuButton
 	// 押下状態にする
 	[ContextMenu("PRESS")]
 	private void btnPress(){
+		// A release still waiting from an earlier tap would show the button released while held.
+		this.CancelInvoke("delayRelease");
 		this.press(true);
 	}
 

@@ -348,10 +348,10 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 			public override void Update() {
 				mTime += Time.deltaTime;
 				
-				// Volume is mInitVolume times (target volume minus progress); with target 1 and
-				// initial 0.6, halfway gives 0.3.
+				// Volume is mInitVolume times the share of the fade left; with initial 0.6, halfway
+				// gives 0.3.
 				float progress = mTime / mBGMPlayer.mFadeOutTime;
-				mBGMPlayer.mSource.volume = mInitVolume * ( mBGMPlayer.getVolume() - progress );
+				mBGMPlayer.mSource.volume = mInitVolume * ( 1f - progress );
 				
 				if( mTime >= mBGMPlayer.mFadeOutTime ) {
 					mBGMPlayer.mSource.volume = 0f;

@@ -48,7 +48,7 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 				
 				// Recorded for any hit collider, even without a TapBehaviour, so a release
 				// elsewhere is not a tap.
-				mTauchStart = clickHit.transform;
+				mTauchStart = clickHit.collider.transform;
 			}
 		}
 		else if (Input.GetMouseButtonUp (0)) {	

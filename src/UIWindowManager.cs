@@ -118,9 +118,11 @@ public class UIWindowManager : SingletonMonoBehaviour<UIWindowManager>
             }
         }
 
-        // This is reached whenever the text window is not open or opening, so the item window must
-        // already have been loaded.
-        mItemTextWindow.close();
+        // The item window may never have been loaded.
+        if (mItemTextWindow)
+        {
+            mItemTextWindow.close();
+        }
         return;
     }
 

@@ -370,8 +370,10 @@ public class Viewer : MonoBehaviour
             }
 
             this.mCurrentView = this.mChangeViewController;
-            // This undoes the z offset from fadeIn or fadeOut.
+            // This undoes the z offset from fadeIn or fadeOut, and the fade's alpha, so the new
+            // view is shown whatever the transition.
             this.mChangeViewController.transform.localPosition = Vector3.zero;
+            this.mChangeViewController.changeAlpha(1f);
 
             this.mChangeViewController.onOpenEnd();
         }

@@ -50,7 +50,7 @@ public static class XMLUtility
             // Empty text on a primitive field returns null, which SetValue turns into the field's
             // default, e.g. 0 or false.
             if( iNode.InnerText != string.Empty ) {
-                type = TypeDescriptor.GetConverter( iType ).ConvertFrom( iNode.InnerText );
+                type = TypeDescriptor.GetConverter( iType ).ConvertFrom( null, System.Globalization.CultureInfo.InvariantCulture, iNode.InnerText );
             }
         }
         else if( iType == typeof( string ) ) {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,23 @@ namespace Tests
             Assert.Equal(0, items.List[0].MaxUseCount);
             Assert.Equal("Note", items.List[1].getStringID());
             UnityEngine.Object.DestroyImmediate(go);
+        }
+
+        public class Row { public float Scale; }
+        public class Rows { public Row[] List; }
+
+        [Fact]
+        public void XmlImportReadsNumbersTheSameOnADeviceWithADecimalComma()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var rows = new Rows();
+                XMLUtility.Import(rows, "<Rows><Element><Scale>1.5</Scale></Element></Rows>");
+                Assert.Equal(1.5f, rows.List[0].Scale);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -109,6 +110,10 @@ namespace Tests
             using var play = new Play();
             play.Do(TITLE_WAIT, "tap btn_start", "yes");
             int mark = play.Output.Length;
+            // The title music, played at half volume, fades out over its whole fade time.
+            AudioSource title = Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Single(s => s.clip && s.clip.name == "BGM_001" && s.isPlaying);
+            for (float last = title.volume; title.isPlaying; last = title.volume, play.Player.Frames(1))
+                Assert.InRange(title.volume, float.Epsilon, last);
             play.Do("wait 3");
             string main = play.Since(mark);
             Assert.Contains("[sound] play BGM_002", main);

@@ -25,6 +25,7 @@ namespace Host
             Gimmick_ChangeView desk = Puzzle.Tappable<Gimmick_ChangeView>("ToDesk", view, -120, -180, 11, 200, 160);
             desk.changeViewName = "Desk";
             desk.subView = false;
+            desk.transitionType = TransitionType.FADE_IN;
 
             Gimmick_OpenClose_CheckGimmick safe = Puzzle.Tappable<Gimmick_OpenClose_CheckGimmick>("SafeDoor", view, 130, -200, 13, 160, 160);
             Puzzle.OpenClose(safe, SEList.OPEN_DOOR, SEList.OPEN_DOOR);

@@ -35,6 +35,7 @@ namespace Host
             Gimmick_ChangeView hole = Puzzle.Tappable<Gimmick_ChangeView>("VentHole", vent.openObject.transform, 0, 0, 7, 100, 80, -1);
             hole.changeViewName = "Vent";
             hole.subView = false;
+            hole.transitionType = TransitionType.FADE_IN;
             hole.changeViewSE = SEList.DOOR_SLIDE;
 
             Puzzle.Tappable<Gimmick_OpenSubView>("EntrancePanel", view, 180, -200, 8, 80, 120).addViewStringID = "Entrance";

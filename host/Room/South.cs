@@ -38,6 +38,7 @@ namespace Host
             Gimmick_ChangeView toPassword = Puzzle.Tappable<Gimmick_ChangeView>("ToPassword", root, 150, 100, 22, 100, 80);
             toPassword.changeViewName = "Password";
             toPassword.subView = true;
+            toPassword.transitionType = TransitionType.FADE_IN;
             toPassword.changeViewSE = SEList.BUTTON_SELECT;
             Puzzle.AddText(toPassword.gameObject, "switch lock");
 

@@ -211,5 +211,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string iMethod, float iDelay) { Engine.Later(iDelay, () => { if (this) Engine.Call(this, iMethod, null, false); }, this, iMethod); }
+        public void CancelInvoke(string iMethod) { Engine.CancelInvoke(this, iMethod); }
     }
 }
