@@ -15,8 +15,7 @@ public class Gimmick_OpenSubView : GimmickController
 
     private void openView()
     {
-        // Taps open the view without any item or finish check. It fades in, as a view closed by
-        // its fade-out would otherwise stay transparent.
-        SingletonMonoBehaviour<ViewerManager>.GetInstance().changeView(addViewStringID, false, TransitionType.FADE_IN);
+        // Taps open the view without any item or finish check.
+        SingletonMonoBehaviour<ViewerManager>.GetInstance().changeView(addViewStringID, false);
     }
 }
