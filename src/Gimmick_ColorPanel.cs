@@ -122,22 +122,20 @@ public class Gimmick_ColorPanel : Gimmick_OpenClose
 	/// <returns>正解 = true 不正解 = false</returns>
 	protected virtual bool checkCorrect()
 	{
-		// Fewer taps than the answer can never match; the enumerator then walks the queue oldest
+		// Fewer taps than the answer can never match; the loop then walks the queue oldest
 		// first.
 		if (mInputHistory.Count < _correctValues.Length)
 		{
 			return false;
 		}
-		System.Collections.IEnumerator enumerator = this.mInputHistory.GetEnumerator();
-		int num = 0;
-		while (enumerator.MoveNext())
+		int aIndex = 0;
+		foreach (string aInput in this.mInputHistory)
 		{
-			string text = (string)enumerator.Current;
-			if (text != this._correctValues[num])
+			if (aInput != this._correctValues[aIndex])
 			{
 				return false;
 			}
-			num++;
+			aIndex++;
 		}
 		return true;
 	}
@@ -147,11 +145,10 @@ public class Gimmick_ColorPanel : Gimmick_OpenClose
 	/// </summary>
 	void printDebug()
 	{
-		System.Collections.IEnumerator enumerator = this.mInputHistory.GetEnumerator();
 		string value = string.Empty;
-		while (enumerator.MoveNext())
+		foreach (string aInput in this.mInputHistory)
 		{
-			value += (string)enumerator.Current;
+			value += aInput;
 		}
 		Debug.Log(value);
 	}

@@ -100,27 +100,24 @@ public class Gimmick_OrderLock : Gimmick_OpenClose
         {
             return false;
         }
-        IEnumerator enumerator = this.mInputHistory.GetEnumerator();
-        int num = 0;
-        while (enumerator.MoveNext())
+        int aIndex = 0;
+        foreach (string aInput in this.mInputHistory)
         {
-            string text = (string)enumerator.Current;
-            if (text != this._correctValues[num])
+            if (aInput != this._correctValues[aIndex])
             {
                 return false;
             }
-            num++;
+            aIndex++;
         }
         return true;
     }
 
     void printDebug()
     {
-        IEnumerator enumerator = this.mInputHistory.GetEnumerator();
         string value = string.Empty;
-        while (enumerator.MoveNext())
+        foreach (string aInput in this.mInputHistory)
         {
-            value += (string)enumerator.Current;
+            value += aInput;
         }
         Debug.Log(value);
     }

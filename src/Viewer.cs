@@ -171,10 +171,9 @@ public class Viewer : MonoBehaviour
             return;
         }
 
-        ViewerManager viewerManager = ViewerManager.GetInstance();
         // The manager goes to TRANSITION before the viewer's own check, so a refused
         // viewTransition leaves the manager in TRANSITION.
-        viewerManager.changeState(ViewerManagerState.TRANSITION);
+        ViewerManager.GetInstance().changeState(ViewerManagerState.TRANSITION);
         this.viewTransition(iChangeView, iTransitionType);
     }
 
@@ -383,10 +382,9 @@ public class Viewer : MonoBehaviour
 
         this.mChangeViewController = null;
 
-        ViewerManager viewerManager = ViewerManager.GetInstance();
         // Input comes back only once the transition is done, which also re-enables TouchHandler
         // through Update.
-        viewerManager.changeState(ViewerManagerState.INPUT);
+        ViewerManager.GetInstance().changeState(ViewerManagerState.INPUT);
     }
 
     [System.Serializable]
