@@ -57,7 +57,7 @@ public class DownloadView : MonoBehaviour
 	/* START	= 3 スタート */
 	private void callbackDownLoad(Dictionary<string, int> data)
 	{
-		if (data ["stats"] == 0)
+		if (data ["stats"] == DLManager.SUCCESS)
 		{
 			Debug.Log ("STATS.SUCCESS");
 			_LoadingText.text = "Download Success";
@@ -65,20 +65,20 @@ public class DownloadView : MonoBehaviour
 
 			this.downloadEnd ();
 		}
-		else if (data ["stats"] == 2)
+		else if (data ["stats"] == DLManager.NOW_SUCCESS)
 		{
 			Debug.Log("STATS.NOW_SUCCESS =="+data ["time"]);
 			_LoadingText.text = "ゲームデータをダウンロードしています。";
 			_Progress.SendMessage ("SetTime",data ["time"]);
 		}
-		else if (data ["stats"] == 3)
+		else if (data ["stats"] == DLManager.START)
 		{
 			Debug.Log("STATS.START  =="+data ["time"]);
 			_LoadingText.text = "ゲームデータをダウンロード";
 			_Progress.SendMessage ("StartDownloading");
 			_Progress.SendMessage ("SetTime",data ["time"]);
 		}
-		else if (data ["stats"] == 1)
+		else if (data ["stats"] == DLManager.ERROR)
 		{
 			Debug.Log ("STATS.ERROR");
 			_LoadingText.text = "エラー：再起動してください";

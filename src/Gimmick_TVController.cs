@@ -141,9 +141,9 @@ public class Gimmick_TVController : GimmickController
 		{
 		// Only these channels get their own screen, e.g. channel 6 loads
 		// "Gimmicks/TVScreen/TVScreen_6". Every other channel shows the sandstorm.
-		case 6:
-		case 7:
-		case 1:
+		case CORRECT_NUMBER_BLUE:
+		case CORRECT_NUMBER_YELLOW:
+		case CORRECT_NUMBER_RED:
 			path = RESOUCE_SCREEN_PATH_FORMAT + mChannel;
 			break;
 

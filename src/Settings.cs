@@ -20,7 +20,7 @@ public class Settings : XMLSingleton<Settings> , ISaveLoad
 	
 	void ISaveLoad.load(SaveData iSaveData)
 	{
-		hintMode = (Hints.HintMode)iSaveData.get(SAVE_KEY, KEY_HINTMODE, 0);
+		hintMode = (Hints.HintMode)iSaveData.get(SAVE_KEY, KEY_HINTMODE, (int)Hints.HintMode.EASY);
 		bgmEnable = iSaveData.get(SAVE_KEY, KEY_BGMENABLE, true);
 	}
 	
