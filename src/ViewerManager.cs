@@ -19,7 +19,7 @@ public class ViewerManager : SingletonMonoBehaviour<ViewerManager>
     public Menu_Main menuMain;
 
     /// <summary>
-    /// Never assigned or read in the shown code.
+    /// Never assigned or read.
     /// </summary>
     private ViewController mChangeViewController;
 

@@ -401,7 +401,7 @@ namespace Tests
             Assert.Contains("Curtain", room.Play.Player.Look());
         }
 
-        // ---- lights (issue 7, part 2) ----
+        // ---- lights ----
 
         [Fact]
         public void TheLightSwitchDarkensAndLightsTheRoomAndContinueRestoresIt()
