@@ -14,10 +14,10 @@ public class Ads : MonoBehaviour {
         {
             // On resume only, looks up the ad helper by name each time; if the object or its
             // component is absent, nothing is shown.
-            GameObject gameObject = GameObject.Find("AdfurikunUtility");
-            if (gameObject != null)
+            GameObject aAdObject = GameObject.Find("AdfurikunUtility");
+            if (aAdObject != null)
             {
-				AdfurikunUtility adfurikunUtility = gameObject.GetComponent<AdfurikunUtility>();
+				AdfurikunUtility adfurikunUtility = aAdObject.GetComponent<AdfurikunUtility>();
 				if(adfurikunUtility != null) {
 					adfurikunUtility.showIntersAd();
 				}

@@ -36,16 +36,16 @@ public class BRPlayOneShot : MonoBehaviour
 	{
 		// Any Animator counts as still playing regardless of its state, so an object with an
 		// Animator is only removed by an external PlayEnd call, such as an animation event.
-		bool iIsPlaying = false;
+		bool aIsPlaying = false;
 		if(this.mAnimator != null)
 		{
-			iIsPlaying = true;
+			aIsPlaying = true;
 		}
 		if(this.mAnimation != null && this.mAnimation.isPlaying)
 		{
-			iIsPlaying = true;
+			aIsPlaying = true;
 		}
-		if(!iIsPlaying)
+		if(!aIsPlaying)
 		{
 			// Particles are checked only when no animation is running. A system that has stopped
 			// emitting still keeps the object alive until its live particle count drops to zero.
@@ -54,13 +54,13 @@ public class BRPlayOneShot : MonoBehaviour
 			{
 				if(sParticle.isPlaying || sParticle.particleCount > 0)
 				{
-					iIsPlaying = true;
+					aIsPlaying = true;
 					break;
 				}
 			}
 		}
 		
-		if(!iIsPlaying)
+		if(!aIsPlaying)
 		{
 			this.PlayEnd();
 		}

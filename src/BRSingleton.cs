@@ -4,18 +4,18 @@
 /// </summary>
 public class BRSingleton<T> where T : class, new()
 {
-	static private T obj;
+	static private T sInstance;
 	
 //	Singleton
 	private BRSingleton(){}
 	
 	static public T instance{
 		get{
-			if(obj == null)
+			if(sInstance == null)
 			{
-				obj = new T();
+				sInstance = new T();
 			}
-			return obj;
+			return sInstance;
 		}
 	}
 }

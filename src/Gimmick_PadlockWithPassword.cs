@@ -97,9 +97,9 @@ public class Gimmick_PadlockWithPassword : GimmickController {
 
     private bool isCorrectNumber(int iNumber)
     {
-        foreach(int num in this.correctNumbers)
+        foreach(int aCorrectNumber in this.correctNumbers)
         {
-            if(num == iNumber) { return true; }
+            if(aCorrectNumber == iNumber) { return true; }
         }
         return false;
     }

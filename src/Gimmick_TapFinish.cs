@@ -83,17 +83,17 @@ public class Gimmick_TapFinish : GimmickController
 	/// </summary>
 	private void updateStatus()
 	{
-		bool mIsFinish = isFinish();
+		bool aIsFinish = isFinish();
 		// 未終了
 		if(unFinishObject)
 		{
-			unFinishObject.SetActive(!mIsFinish);
+			unFinishObject.SetActive(!aIsFinish);
 		}
 
 		// 終了
 		if(finishObject)
 		{
-			finishObject.SetActive(mIsFinish);
+			finishObject.SetActive(aIsFinish);
 		}
 	}
 
@@ -106,17 +106,17 @@ public class Gimmick_TapFinish : GimmickController
 	{
 		base.onOtherGimmickUpdate (iFinishedGimmick);
 
-		bool mIsFinish = isFinish();
+		bool aIsFinish = isFinish();
 		// 未終了
 		if(unFinishObject)
 		{
-			unFinishObject.SetActive(!mIsFinish);
+			unFinishObject.SetActive(!aIsFinish);
 		}
 
 		// 終了
 		if(finishObject)
 		{
-			finishObject.SetActive(mIsFinish);
+			finishObject.SetActive(aIsFinish);
 		}
 	}
 

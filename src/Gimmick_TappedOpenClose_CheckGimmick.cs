@@ -105,10 +105,10 @@ public class Gimmick_TappedOpenClose_CheckGimmick : Gimmick_TappedOpenClose
 	private bool isCheckCondition()
 	{
 		// 全部のギミック
-		foreach (int id  in checkGimmickIDs) {
+		foreach (int aCheckGimmickID in checkGimmickIDs) {
 		
 			// 必要ならば、share 変数から取ってくる
-			Gimmick checkGimmick = getGimmicks().GetGimmick(id);
+			Gimmick checkGimmick = getGimmicks().GetGimmick(aCheckGimmickID);
 			// 初期化完了時には終了通知を出しているはず
 			if(!checkGimmick.isFinish())
 			{

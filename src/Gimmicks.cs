@@ -65,11 +65,11 @@ public class Gimmicks : XMLSingleton<Gimmicks>,ISaveLoad{
 	/// <returns>The gimmick.</returns>
 	/// <param name="iName">Gimmick name</param>
 	public Gimmick GetGimmick( string iName ){
-		foreach( var aItem in List ){
+		foreach( var aGimmick in List ){
 			// Names are compared exactly, and the first gimmick with that name wins; a null iName
 			// throws here.
-			if( iName.Equals( aItem.Name ) == true ){
-				return aItem;	
+			if( iName.Equals( aGimmick.Name ) == true ){
+				return aGimmick;	
 			}
 		}
 		return null;

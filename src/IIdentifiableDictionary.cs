@@ -14,8 +14,8 @@ public class IIdentifiableDictionary<T_ID,T_VALUE> : Dictionary<T_ID,T_VALUE> wh
 		{
 			return;
 		}
-		T_ID iID = iVALUE.getID();
-		this.Add( iID, iVALUE );
+		T_ID aID = iVALUE.getID();
+		this.Add( aID, iVALUE );
 	}
 	
 	public IIdentifiableDictionary( T_VALUE[] iArray, T_ID iInvalidID )

@@ -43,10 +43,10 @@ public class Menu_ItemSlot : BRMenu , ISaveLoad {
 			// The ID is zero-padded to three digits, so slot 7 becomes "MENU_ITEMSLOT_007".
 			string lCategory_ = string.Format(SAVE_KEY + "_" + PREFIX_FORMAT, lItemSlot_.getID());
 			
-			var lSaveData_ = lItemSlot_.getItem();
+			var lItem_ = lItemSlot_.getItem();
 			// An empty slot is saved as string.Empty, which GetItem does not match, so it stays
 			// empty on load.
-			string lValue_ = lSaveData_ != null ? lSaveData_.getStringID() : string.Empty;
+			string lValue_ = lItem_ != null ? lItem_.getStringID() : string.Empty;
 
 			iSaveData.set(lCategory_, KEY_ITEM, lValue_);
 		}

@@ -78,20 +78,20 @@ public class Menu_ItemWindow : BRMenu {
 		// The use count is set to -1 before the swap.
 		iWindowItem.setUserCount(-1);
 
-        string lToItemID_ = iWindowItem.getStringID();
+        string lFromItemID_ = iWindowItem.getStringID();
         // For example "CardKey02" is replaced by "CardKey02_Reverse", which must exist in the
         // catalogue.
-        replaceItem(iWindowItem, lToItemID_ + "_Reverse");
+        replaceItem(iWindowItem, lFromItemID_ + "_Reverse");
     }
     
 	private void tapped_CardKey_Reverse(Item iWindowItem) {
 		iWindowItem.setUserCount(-1);
 
-		string lToItemID_ = iWindowItem.getStringID();
+		string lFromItemID_ = iWindowItem.getStringID();
 		// Removes "_Reverse", so "CardKey01_Reverse" becomes "CardKey01".
-		string lReverse_ = lToItemID_.Replace("_Reverse", string.Empty);
+		string lToItemID_ = lFromItemID_.Replace("_Reverse", string.Empty);
 
-		replaceItem(iWindowItem, lReverse_);
+		replaceItem(iWindowItem, lToItemID_);
 	}
 
 	// エディット------------------------------------------------------------

@@ -70,10 +70,10 @@ public class Menu_Main : BRMenu
                 GameObject parentAd = GameObject.Find("AdfurikunUtility");
                 if (parentAd != null)
                 {
-                    AdfurikunUtility gimmickObject = parentAd.GetComponent<AdfurikunUtility>();
-                    if (gimmickObject != null)
+                    AdfurikunUtility adfurikunUtility = parentAd.GetComponent<AdfurikunUtility>();
+                    if (adfurikunUtility != null)
                     {
-                        gimmickObject.showIntersAd(null, 1);
+                        adfurikunUtility.showIntersAd(null, 1);
                     }
                 }
             }

@@ -66,7 +66,7 @@ public class Menu_Title : BRTransitionMenu
                     if (aResult)
                     {
                         DialogManager.Instance.SetLabel("イージー", "ノーマル", "閉じる");
-                        DialogManager.Instance.ShowSelectDialog("難易度を選択してください。", (bool aResult2) =>
+                        DialogManager.Instance.ShowSelectDialog("難易度を選択してください。", (bool aIsEasy) =>
                         {
                             // 初期化作業
                             bool bgmEnable = SingletonMonoBehaviour<Settings>.GetInstance().bgmEnable;
@@ -81,7 +81,7 @@ public class Menu_Title : BRTransitionMenu
 
                             // YESならば難易度Easy
                             // NOならば難易度Normal
-                            if (aResult2)
+                            if (aIsEasy)
                             {
                                 SingletonMonoBehaviour<Settings>.GetInstance().hintMode = Hints.HintMode.EASY;
                             }

@@ -31,11 +31,11 @@ public class PressedTapBehaviour : BRMenuButton
 		this.btnRelease();
 	}
 
-	private void press(bool iIs){
+	private void press(bool iIsPressed){
 		if(releaseObject )
-			this.releaseObject.SetActive(!iIs);
+			this.releaseObject.SetActive(!iIsPressed);
 		if(pressedObject)
-			this.pressedObject.SetActive(iIs);
+			this.pressedObject.SetActive(iIsPressed);
 	}
 
 	// 押下状態にする

@@ -7,11 +7,11 @@ public class Progress : MonoBehaviour
 {
 	public GameObject bar;
 
-	private Transform t;
+	private Transform barContent;
 	private float gaugeMax = 1f;
 	private float gaugeNow;
 	private float leftTime;
-	private bool flg;
+	private bool isDownloading;
 	private float percentage;
 
 	/// <summary>
@@ -19,15 +19,15 @@ public class Progress : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		t = bar.transform.FindChild ("barContent");
+		barContent = bar.transform.FindChild ("barContent");
 
-		t.localScale = new Vector3 (0f,t.localScale.y,t.localScale.z);
+		barContent.localScale = new Vector3 (0f,barContent.localScale.y,barContent.localScale.z);
 	}
 
 	private void Update()
 	{
 		// Each frame re-targets the tween, so a new leftTime from SetTime takes effect.
-		if (flg) {
+		if (isDownloading) {
 			StartProgress ();
 		}
 
@@ -40,7 +40,7 @@ public class Progress : MonoBehaviour
 	private void GetPercentage()
 	{
 		// A scale of 0.45 gives 45 percent.
-		percentage = (t.localScale.x) * 100f;
+		percentage = (barContent.localScale.x) * 100f;
 	}
 
 	/// <summary>
@@ -53,16 +53,16 @@ public class Progress : MonoBehaviour
 		float gaugeMaxRevision = 0.99f;
 		float time = 2f;
 
-		if (t.localScale.x >= gaugeMaxRevision) {
+		if (barContent.localScale.x >= gaugeMaxRevision) {
 			return;
 		}
 
 		//つかみ処理
-		if (t.localScale.x < delay) { 
-			iTween.ScaleUpdate(t.gameObject ,iTween.Hash("x",delay+0.01f,"time",time,"easetype",iTween.EaseType.linear));
+		if (barContent.localScale.x < delay) { 
+			iTween.ScaleUpdate(barContent.gameObject ,iTween.Hash("x",delay+0.01f,"time",time,"easetype",iTween.EaseType.linear));
 		} 
 		else {
-			iTween.ScaleUpdate(t.gameObject ,iTween.Hash("x",gaugeMaxRevision,"time",leftTime,"easetype",iTween.EaseType.linear));
+			iTween.ScaleUpdate(barContent.gameObject ,iTween.Hash("x",gaugeMaxRevision,"time",leftTime,"easetype",iTween.EaseType.linear));
 		}
 	}
 
@@ -71,7 +71,7 @@ public class Progress : MonoBehaviour
 	/// </summary>
 	private void FinishDownloading()
 	{
-		iTween.ScaleTo(t.gameObject ,iTween.Hash("x", gaugeMax ,"time",leftTime,"easetype",iTween.EaseType.linear));
+		iTween.ScaleTo(barContent.gameObject ,iTween.Hash("x", gaugeMax ,"time",leftTime,"easetype",iTween.EaseType.linear));
 	}
 
 	/// <summary>
@@ -80,8 +80,8 @@ public class Progress : MonoBehaviour
 	private void StartDownloading()
 	{
 		// Resets the bar to empty, so a restarted download begins from zero.
-		flg = true;
-		t.localScale = new Vector3 (0f,t.localScale.y,t.localScale.z);
+		isDownloading = true;
+		barContent.localScale = new Vector3 (0f,barContent.localScale.y,barContent.localScale.z);
 	}
 
 	/// <summary>

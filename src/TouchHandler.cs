@@ -38,12 +38,12 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 				
 				GameObject g = clickHit.collider.gameObject;
 				
-				TapBehaviour cm = g.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
+				TapBehaviour tapBehaviour = g.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
 				
-				if( cm != null ) {
-					cm.TapDown(ref clickHit);
+				if( tapBehaviour != null ) {
+					tapBehaviour.TapDown(ref clickHit);
 					
-					mTouched = cm;
+					mTouched = tapBehaviour;
 				}
 				
 				// Recorded for any hit collider, even without a TapBehaviour, so a release
@@ -64,15 +64,15 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 			if( Physics.Raycast(clickRay , out clickHit , distance) ) {
 				GameObject g = clickHit.collider.gameObject;
 							
-				TapBehaviour cm = g.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
+				TapBehaviour tapBehaviour = g.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
 					
-				if( cm != null ) {
+				if( tapBehaviour != null ) {
 					// Tapped only when released on the same object that was pressed; otherwise
 					// TapUp.
 					if( mTauchStart == g.transform){
-						cm.Tapped(ref clickHit);
+						tapBehaviour.Tapped(ref clickHit);
 					} else {
-						cm.TapUp(ref clickHit);						
+						tapBehaviour.TapUp(ref clickHit);						
 					}
 				}
 			}
@@ -87,10 +87,10 @@ public class TouchHandler : SingletonMonoBehaviour<TouchHandler> {
 			if( Physics.Raycast(clickRay , out clickHit , distance) ) {
 				GameObject g = clickHit.collider.gameObject;
 							
-				TapBehaviour cm = g.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
+				TapBehaviour tapBehaviour = g.GetComponent(typeof(TapBehaviour)) as TapBehaviour;
 					
-				if( cm != null) {
-					cm.TapPress(ref clickHit);
+				if( tapBehaviour != null) {
+					tapBehaviour.TapPress(ref clickHit);
 				}
 			}
 		}

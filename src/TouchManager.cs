@@ -86,10 +86,10 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager>{
 			if(mIsUpdate == false && mIsTouch){
 				if(mTouch.Phase == TouchPhase.Ended){
 					mIsTouch = false;
-					int	ifingerID = mTouch.FingerID;
+					int	aFingerID = mTouch.FingerID;
 					mTouch = Touch.DEFAULT;
 					// The finger ID is kept so Update can still find the dictionary key to remove.
-					mTouch.FingerID = ifingerID;
+					mTouch.FingerID = aFingerID;
 				}else{
 					mTouch.Phase = TouchPhase.Ended;
 					mTouch.DeltaPosition = Vector2.zero;
@@ -160,14 +160,14 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager>{
 		}
 
 		// update touch state
-		Touch	iTouch = Touch.DEFAULT;
+		Touch	aTouch = Touch.DEFAULT;
 		for(int i = 0; i < Input.touchCount; i++){
-			UnityEngine.Touch	iTouch2 = Input.GetTouch(i);
-			iTouch.FingerID = iTouch2.fingerId;
-			iTouch.Phase = iTouch2.phase;
-			iTouch.Position = iTouch2.position;
-			iTouch.DeltaPosition = iTouch2.deltaPosition;
-			updateTouch(iTouch);
+			UnityEngine.Touch	aUnityTouch = Input.GetTouch(i);
+			aTouch.FingerID = aUnityTouch.fingerId;
+			aTouch.Phase = aUnityTouch.phase;
+			aTouch.Position = aUnityTouch.position;
+			aTouch.DeltaPosition = aUnityTouch.deltaPosition;
+			updateTouch(aTouch);
 		}
 
 		// remove touch state

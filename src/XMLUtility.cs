@@ -34,8 +34,8 @@ public static class XMLUtility
                 // next line throws.
                 Type nodeType = type.GetField( node.Name ).FieldType;
                 object nodeData = createObject( nodeType , node );
-                FieldInfo fieldInfo2 = element.GetType().GetField( node.Name );
-                fieldInfo2.SetValue( element , nodeData );
+                FieldInfo elementField = element.GetType().GetField( node.Name );
+                elementField.SetValue( element , nodeData );
             }
             
             classList.SetValue( element , i );
@@ -45,19 +45,19 @@ public static class XMLUtility
     
     private static object createObject(Type iType , XmlNode iNode)
     {
-        object type = null;
+        object value = null;
         if( iType.IsPrimitive ) {
             // Empty text on a primitive field returns null, which SetValue turns into the field's
             // default, e.g. 0 or false.
             if( iNode.InnerText != string.Empty ) {
-                type = TypeDescriptor.GetConverter( iType ).ConvertFrom( null, System.Globalization.CultureInfo.InvariantCulture, iNode.InnerText );
+                value = TypeDescriptor.GetConverter( iType ).ConvertFrom( null, System.Globalization.CultureInfo.InvariantCulture, iNode.InnerText );
             }
         }
         else if( iType == typeof( string ) ) {
-            type = iNode.InnerText;
+            value = iNode.InnerText;
         }
         // Types that are neither primitive nor string always come back null.
-        return type;
+        return value;
     }
     
 }
