@@ -89,4 +89,4 @@ public class DownloadView : MonoBehaviour
 		}
 	}/* end callbackDownLoad */
 
-}/* end DownLoadView */
+}/* end DownloadView */
